@@ -1,0 +1,40 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using Velsatro.Data;
+
+namespace Example
+{
+    /// <summary>
+    /// A caller's use of the libraries: reads a table from MariaDB through DbData and shows it.
+    /// </summary>
+    static class Program
+    {
+        static void Main(string[] args)
+        {
+            DbData db = new DbData(DatabaseEngineType.MySQL, "localhost", "velsatro", "velsatro", "velsatro");
+            db.ExecuteNonQuery("CREATE TABLE IF NOT EXISTS units (unit VARCHAR(10) PRIMARY KEY, size VARCHAR(10), rent DECIMAL(9, 2))");
+            DataTable units = new DataTable("units");
+            units.Columns.Add("unit", typeof(string));
+            units.Columns.Add("size", typeof(string));
+            units.Columns.Add("rent", typeof(decimal));
+            units.PrimaryKey = new[] { units.Columns["unit"] };
+            units.Rows.Add("A101", "5x10", 49.95m);
+            units.Rows.Add("B204", "10x10", 89.00m);
+            db.WriteData(units);
+
+            DataTable read = db.GetDataTable("SELECT unit, size, rent FROM units ORDER BY unit");
+            foreach (DataRow row in read.Rows)
+            {
+                Console.WriteLine("{0}\t{1}\t{2}", row["unit"], row["size"], row["rent"]);
+            }
+
+            DisplayData.ShowData(read);
+            Timer close = new Timer { Interval = 3000 };
+            close.Tick += (s, e) => Application.Exit();
+            close.Start();
+            Application.Run();
+            Console.WriteLine("Window shown: {0}", read.TableName);
+        }
+    }
+}
