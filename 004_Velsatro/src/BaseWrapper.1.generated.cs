@@ -11,6 +11,7 @@ namespace Velsatro
         #region Properties
 
         // Core instance
+        [System.Runtime.Serialization.DataMember]
         private _VehicleInfo _core;
 
         #endregion

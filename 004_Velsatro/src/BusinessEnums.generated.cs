@@ -636,7 +636,10 @@ namespace Velsatro
         FollowUp = 3,
 
         [System.Runtime.Serialization.EnumMember]
-        Reminder = 4
+        Reminder = 4,
+
+        [System.Runtime.Serialization.EnumMember]
+        Reservations = 5
     }
     
     /// <summary>
@@ -655,7 +658,10 @@ namespace Velsatro
         Dirty = 2,
 
         [System.Runtime.Serialization.EnumMember]
-        Ready = 3
+        Ready = 3,
+
+        [System.Runtime.Serialization.EnumMember]
+        New = 4
     }
     
     /// <summary>

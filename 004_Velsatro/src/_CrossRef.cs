@@ -6,6 +6,7 @@ namespace Velsatro
   /// Base for cross-reference rows: an id, XID, and an active window that defaults to now through
   /// DateTime.MaxValue.
   /// </summary>
+  [Serializable]
   public class _CrossRef
   {
     private Guid _id = Guid.Empty;
