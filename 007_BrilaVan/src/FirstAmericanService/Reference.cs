@@ -1,4 +1,4 @@
-namespace BrilaVan.FirstAmericanService {
+namespace Velsatro.Financial.Processing.FirstAmericanService {
     using System.Runtime.Serialization;
     
     
