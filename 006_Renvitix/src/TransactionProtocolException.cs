@@ -9,6 +9,13 @@ namespace Renvitix
 	public class TransactionProtocolException : System.Exception
 	{
 		/// <summary>
+		/// Codes for an invalid request field (3) and invalid response data (9), as ResponseCodes
+		/// numbers them.
+		/// </summary>
+		public const int INVALID_REQUEST_FIELD = 3;
+		public const int INVALID_RESPONSE_DATA = 9;
+
+		/// <summary>
 		/// Kept separately from the message so callers can branch on the numeric code from
 		/// ResponseCodes.
 		/// </summary>

@@ -77,13 +77,13 @@ public abstract class TransactionRequest
 		{
 			additionalFields = new Hashtable();
 		}
-		// The duplicate check and the Add below use different keys: Contains looks for the field
-		// object as a key, while Add stores it under the literal key "key".
-		if (additionalFields.Contains(additionalField))
+		// Fields are kept under their names, so a name can be used once and getAdditionalField
+		// finds it.
+		if (additionalFields.Contains(additionalField.getName()))
 		{
 			throw new TransactionProtocolException("Invalid request field: additional field name already used.", 3);
 		}
-		additionalFields.Add("key", additionalField);
+		additionalFields.Add(additionalField.getName(), additionalField);
 	}
 	
 	/// <summary>

@@ -16,6 +16,11 @@ using System.Text;
 /// </summary>
 public class TransactionResponse
 {
+	/// <summary>
+	/// Code of a request field fault, as the request classes throw it (3).
+	/// </summary>
+	public const int RESPONSE_CODE_FATAL_ERROR = 3;
+
 	//------Instance Variables-------//
 
 	// required fields

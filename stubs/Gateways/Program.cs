@@ -10,6 +10,7 @@ namespace Gateways
     {
         static void Main(string[] args)
         {
+            RenvitixGateway.Register();
             HttpHost.StartAll();
             Console.WriteLine("Gateways: serving");
             Thread.Sleep(Timeout.Infinite);
