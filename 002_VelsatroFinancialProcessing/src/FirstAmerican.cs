@@ -1252,8 +1252,6 @@ namespace Velsatro.Financial.Processing
                     }
                 }
                 UnsetSecurity();
-                Console.WriteLine("DONE");
-                Console.ReadLine();
             }
             catch (Exception ex)
             {
@@ -1639,8 +1637,6 @@ namespace Velsatro.Financial.Processing
                             }
                         }
                         UnsetSecurity();
-                        Console.WriteLine("DONE");
-                        Console.ReadLine();
                         Log("Void end.");
                     }
                     catch (Exception e)
@@ -2926,7 +2922,7 @@ namespace Velsatro.Financial.Processing
                 binding.OpenTimeout = TimeSpan.MaxValue;
                 binding.CloseTimeout = TimeSpan.MaxValue;
                 binding.ReceiveTimeout = TimeSpan.MaxValue;
-                binding.SendTimeout = TimeSpan.MaxValue;
+                binding.SendTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 EndpointAddress endpointAddress = new EndpointAddress(GetServiceUrl());
                 return new Velsatro.Financial.Processing.FirstAmericanService.RestGWClient(binding, endpointAddress);
             }

@@ -25,6 +25,7 @@ namespace Gateways
         public int Status = 200;
         public string ContentType = "text/plain";
         public string Body = "";
+        public Dictionary<string, string> Headers = new Dictionary<string, string>();
 
         public Response(string body, string contentType = "text/plain", int status = 200)
         {
@@ -177,16 +178,21 @@ namespace Gateways
                     }
                     read += n;
                 }
-                request.Body = Encoding.UTF8.GetString(body, 0, read);
+                request.Body = new StreamReader(new MemoryStream(body, 0, read), Encoding.UTF8, true).ReadToEnd();
             }
             return request;
         }
 
         static void Write(Stream stream, Response response)
         {
-            byte[] body = Encoding.UTF8.GetBytes(response.Body);
+            bool utf16 = response.ContentType.IndexOf("charset=utf-16", StringComparison.OrdinalIgnoreCase) >= 0;
+            byte[] body = (utf16 ? Encoding.Unicode : Encoding.UTF8).GetBytes(response.Body);
             string head = string.Format("HTTP/1.1 {0} {1}\r\nContent-Type: {2}\r\nContent-Length: {3}\r\nConnection: close\r\n\r\n",
                 response.Status, response.Status == 200 ? "OK" : "Error", response.ContentType, body.Length);
+            foreach (KeyValuePair<string, string> header in response.Headers)
+            {
+                head = head.Insert(head.Length - 2, header.Key + ": " + header.Value + "\r\n");
+            }
             byte[] headBytes = Encoding.ASCII.GetBytes(head);
             stream.Write(headBytes, 0, headBytes.Length);
             stream.Write(body, 0, body.Length);

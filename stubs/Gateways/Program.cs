@@ -11,6 +11,10 @@ namespace Gateways
         static void Main(string[] args)
         {
             RenvitixGateway.Register();
+            FullsteamPayApi.Register();
+            PCChargeEngine.Register();
+            OpenEdgeGateway.Register();
+            FirstAmericanGateway.Register();
             HttpHost.StartAll();
             Console.WriteLine("Gateways: serving");
             Thread.Sleep(Timeout.Infinite);
