@@ -2,11 +2,14 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using Velsatro.Data;
+using Velsatro.Financial.Processing;
 
 namespace Example
 {
     /// <summary>
-    /// A caller's use of the libraries: reads a table from MariaDB through DbData and shows it.
+    /// A caller's use of the libraries: reads a table from MariaDB through DbData and shows it,
+    /// then makes one card sale with the charge engine named on the command line (PayMoverII by
+    /// default).
     /// </summary>
     static class Program
     {
@@ -35,6 +38,22 @@ namespace Example
             close.Start();
             Application.Run();
             Console.WriteLine("Window shown: {0}", read.TableName);
+
+            ChargeEngine engine = args.Length > 0 ? (ChargeEngine)Enum.Parse(typeof(ChargeEngine), args[0], true) : ChargeEngine.PayMoverII;
+            IProcessor processor = ProcessorBase.ProcessorByType(engine);
+            processor.Merchant = "EXAMPLE-MERCHANT";
+            processor.OrderId = new Random().Next(1, int.MaxValue);
+            processor.Amount = 49.95m;
+            processor.m_creditCard.Account = "4111111111111111";
+            processor.m_creditCard.ExpDate = "1230";
+            processor.m_creditCard.Name = "Jane Doe";
+            processor.SendSaleRequest();
+            if (processor.WaitForResponse())
+            {
+                processor.ProcessResponse();
+            }
+            Console.WriteLine("{0} sale of {1}: {2}, approval code '{3}' ({4})", engine, processor.Amount,
+                processor.m_Response, processor.m_sApprovalCode, processor.m_sResponseText);
         }
     }
 }

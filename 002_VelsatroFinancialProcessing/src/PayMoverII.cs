@@ -256,9 +256,8 @@ namespace Velsatro.Financial.Processing
             }
             catch (Exception e)
             {
-                // The debit request is retried as a payment query by order id, using the credit
-                // card request's query constant.
-                req.setChargeType(Renvitix.CreditCardRequest.QUERY_PAYMENT);
+                // The debit request is retried as a query of the purchase or refund by order id.
+                req.setChargeType(bRefund ? Renvitix.DebitCardRequest.QUERY_REFUND : Renvitix.DebitCardRequest.QUERY_PURCHASE);
                 try
                 {
                     res = ((Renvitix.DebitCardResponse)Renvitix.TransactionClient.doTransaction(req, Merchant));

@@ -4,12 +4,17 @@
 // check and an expiry not in the past, ACH routing numbers their check digit; captures, voids,
 // credits and queries need an order id it issued or was given in an approved request; payer ids,
 // payer authentication ids, ACH batches and recurring customers are the ones it issued or was
-// sent. A post larger than its front end takes is refused with a plain HTTP error.
+// sent; an ACH entry of a given account class names its receiver. A post larger than its front end
+// takes is refused with a plain HTTP error. Encrypted reader tracks are deciphered with the DUKPT
+// key of their key serial number. A test can cut the line to the client (POST
+// /renvitix/cut?order_id=N): the next request for that order is done as usual, and the client gets
+// what a front end answers when it stops waiting, with no reply fields.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -61,6 +66,7 @@ namespace Gateways
         static readonly Dictionary<string, Customer> customers = new Dictionary<string, Customer>();
         static readonly string cardBatchId = DateTime.UtcNow.ToString("yyMMdd");
         static readonly Dictionary<string, Batch> openBatches = new Dictionary<string, Batch>();
+        static readonly HashSet<string> cut = new HashSet<string>();
         static int counter;
 
         public static void Register()
@@ -106,7 +112,13 @@ namespace Gateways
             }
             lock (sync)
             {
-                return new Response(Dispatch(form, request.Host).ToString());
+                if (request.Path.EndsWith("/cut", StringComparison.Ordinal))
+                {
+                    cut.Add(WebUtility.UrlDecode(request.Query).Replace("order_id=", ""));
+                    return new Response("");
+                }
+                string reply = Dispatch(form, request.Host).ToString();
+                return cut.Remove(Field(form, "order_id")) ? new Response("Gateway Timeout", "text/plain", 504) : new Response(reply);
             }
         }
 
@@ -202,7 +214,7 @@ namespace Gateways
         }
 
         // The card of a request: keyed number and expiry, else track 2 (";PAN=YYMM..."), else
-        // track 1 ("%BPAN^NAME^YYMM...").
+        // track 1 ("%BPAN^NAME^YYMM..."), deciphered first when the reader encrypted them.
         static Card CardOf(Dictionary<string, string> f, string numberField)
         {
             string pan = Field(f, numberField);
@@ -210,12 +222,74 @@ namespace Gateways
             {
                 return new Card { Pan = pan, Month = Field(f, "expire_month"), Year = Field(f, "expire_year") };
             }
-            Match m = Regex.Match(Field(f, "track2"), "^;?([0-9]+)=([0-9]{2})([0-9]{2})");
+            bool encrypted = Field(f, "msr_encryption_type") != "";
+            string ksn = Field(f, "msr_key_serial_number");
+            Match m = Regex.Match(encrypted ? Decipher(Field(f, "track2"), ksn) : Field(f, "track2"), "^;?([0-9]+)=([0-9]{2})([0-9]{2})");
             if (!m.Success)
             {
-                m = Regex.Match(Field(f, "track1"), @"^%?B([0-9]+)\^[^^]*\^([0-9]{2})([0-9]{2})");
+                m = Regex.Match(encrypted ? Decipher(Field(f, "track1"), ksn) : Field(f, "track1"), @"^%?B([0-9]+)\^[^^]*\^([0-9]{2})([0-9]{2})");
             }
             return m.Success ? new Card { Pan = m.Groups[1].Value, Year = m.Groups[2].Value, Month = m.Groups[3].Value } : null;
+        }
+
+        static byte[] Hex(string hex)
+        {
+            return Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(i * 2, 2), 16)).ToArray();
+        }
+
+        static byte[] Xor(byte[] a, byte[] b)
+        {
+            return a.Select((x, i) => (byte)(x ^ b[i % b.Length])).ToArray();
+        }
+
+        static byte[] Encrypt(byte[] key, byte[] block)
+        {
+            SymmetricAlgorithm des = key.Length == 8 ? (SymmetricAlgorithm)DES.Create() : TripleDES.Create();
+            des.Mode = CipherMode.ECB;
+            des.Padding = PaddingMode.None;
+            return des.CreateEncryptor(key, null).TransformFinalBlock(block, 0, 8);
+        }
+
+        // One step of the DUKPT key derivation (ANSI X9.24-1) for the key serial register.
+        static byte[] Derive(byte[] key, byte[] register)
+        {
+            byte[] right = key.Skip(8).ToArray();
+            return Xor(Encrypt(key.Take(8).ToArray(), Xor(register, right)), right);
+        }
+
+        // A reader's track: hex, TDES-CBC with a zero IV under the DUKPT data key (ANSI X9.24-1,
+        // data variant through the one-way function) of its 10-byte key serial number, from the
+        // standard test base derivation key that test readers carry. Anything else gives "".
+        static string Decipher(string track, string ksnHex)
+        {
+            try
+            {
+                byte[] ksn = Hex(ksnHex), mask = Hex("C0C0C0C000000000C0C0C0C000000000"), bdk = Hex("0123456789ABCDEFFEDCBA9876543210");
+                byte[] register = ksn.Take(8).ToArray();
+                register[7] &= 0xE0;
+                byte[] key = Encrypt(bdk, register).Concat(Encrypt(Xor(bdk, mask), register)).ToArray();
+                register = ksn.Skip(2).ToArray();
+                register[5] &= 0xE0;
+                register[6] = register[7] = 0;
+                for (int bit = 20; bit >= 0; bit--)
+                {
+                    if ((ksn[9 - bit / 8] >> (bit % 8) & 1) != 0)
+                    {
+                        register[7 - bit / 8] |= (byte)(1 << (bit % 8));
+                        key = Derive(Xor(key, mask), register).Concat(Derive(key, register)).ToArray();
+                    }
+                }
+                key = Xor(key, Hex("0000000000FF0000"));
+                key = Encrypt(key, key.Take(8).ToArray()).Concat(Encrypt(key, key.Skip(8).ToArray())).ToArray();
+                TripleDES des = TripleDES.Create();
+                des.Padding = PaddingMode.None;
+                byte[] data = Hex(track);
+                return Encoding.ASCII.GetString(des.CreateDecryptor(key, new byte[8]).TransformFinalBlock(data, 0, data.Length)).TrimEnd('\0');
+            }
+            catch (Exception)
+            {
+                return "";
+            }
         }
 
         // The known order a capture, void, credit or query names, or the refusal.
@@ -453,6 +527,12 @@ namespace Gateways
                     if (amount <= 0)
                     {
                         return Missing("charge_total");
+                    }
+                    // The entry names its receiver: the company of a corporate account, else the person.
+                    string receiver = Field(f, "account_class") == "1" ? "bill_company" : "bill_last_name";
+                    if (Field(f, "account_class") != "" && Field(f, receiver) == "")
+                    {
+                        return Missing(receiver);
                     }
                     id = id != "" ? id : NewId("A");
                     if (achEntries.ContainsKey(id))
