@@ -15,6 +15,8 @@ namespace Gateways
             PCChargeEngine.Register();
             OpenEdgeGateway.Register();
             FirstAmericanGateway.Register();
+            CayanDevice.Register();
+            CayanServices.Register();
             HttpHost.StartAll();
             Console.WriteLine("Gateways: serving");
             Thread.Sleep(Timeout.Infinite);

@@ -154,7 +154,8 @@ namespace Velsatro.Financial.Processing.CayanCreditService {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class CreditSoapClient : System.ServiceModel.ClientBase<CreditSoap>, CreditSoap {
         
-        public CreditSoapClient() {
+        public CreditSoapClient() : 
+                base(ConfigEndpoint.Binding("CayanCreditService.CreditSoap", "*"), ConfigEndpoint.Address("CayanCreditService.CreditSoap", "*")) {
         }
         
         public CreditResponse4 PreAuthorizationKeyed(string merchantName, string merchantSiteId, string merchantKey, string invoiceNumber, string amount, string cardNumber, string expirationDate, string cardholder, string avsStreetAddress, string avsStreetZipCode, string cardSecurityCode, string registerNumber, string merchantTransactionId) {

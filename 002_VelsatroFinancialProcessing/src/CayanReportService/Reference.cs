@@ -179,7 +179,7 @@ namespace Velsatro.Financial.Processing.CayanReportService {
     public partial class MustangReportingSoapClient : System.ServiceModel.ClientBase<MustangReportingSoap>, MustangReportingSoap {
         
         public MustangReportingSoapClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName) {
+                base(ConfigEndpoint.Binding("CayanReportService.MustangReportingSoap", endpointConfigurationName), ConfigEndpoint.Address("CayanReportService.MustangReportingSoap", endpointConfigurationName)) {
         }
         
         public TransactionResult DetailsByTransportKey(string merchantName, string merchantSiteId, string merchantKey, string transportKey) {

@@ -230,7 +230,8 @@ namespace Velsatro.Financial.Processing.CayanTransportService {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class TransportServiceSoapClient : System.ServiceModel.ClientBase<TransportServiceSoap>, TransportServiceSoap {
         
-        public TransportServiceSoapClient() {
+        public TransportServiceSoapClient() : 
+                base(ConfigEndpoint.Binding("CayanTransportService.TransportServiceSoap", "*"), ConfigEndpoint.Address("CayanTransportService.TransportServiceSoap", "*")) {
         }
         
         public TransportResponse CreateTransaction(string merchantName, string merchantSiteId, string merchantKey, TransportRequest request) {
