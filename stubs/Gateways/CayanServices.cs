@@ -237,7 +237,7 @@ namespace Gateways
         public static Payment Charge(string invoice, string type, decimal amount, Card card, string token = null)
         {
             Payment payment = new Payment { Invoice = invoice, Type = type, Amount = 0, Card = card, Status = "DECLINED", AuthCode = "", Token = "" };
-            if (!Luhn(card.Number))
+            if (!Cards.Luhn(card.Number))
             {
                 payment.Message = "Invalid card number";
             }
@@ -266,32 +266,10 @@ namespace Gateways
             return payment;
         }
 
-        static bool Luhn(string number)
-        {
-            if (string.IsNullOrEmpty(number) || number.Length < 12 || !number.All(char.IsDigit))
-            {
-                return false;
-            }
-            int sum = 0;
-            for (int i = 0; i < number.Length; i++)
-            {
-                int d = number[number.Length - 1 - i] - '0';
-                sum += i % 2 == 1 ? (d * 2 > 9 ? d * 2 - 9 : d * 2) : d;
-            }
-            return sum % 10 == 0;
-        }
-
         /// <summary>MMYY (or MM/YY): past once its month has ended; a date that can't be read counts as past.</summary>
         static bool Expired(string exp)
         {
-            string digits = new string((exp ?? "").Where(char.IsDigit).ToArray());
-            int month, year;
-            if (digits.Length != 4 || !int.TryParse(digits.Substring(0, 2), out month) || month < 1 || month > 12)
-            {
-                return true;
-            }
-            year = 2000 + int.Parse(digits.Substring(2));
-            return new DateTime(year, month, 1).AddMonths(1) <= DateTime.Today;
+            return Cards.Expired(new string((exp ?? "").Where(char.IsDigit).ToArray()));
         }
 
         public static string CardBrand(string number)

@@ -104,9 +104,9 @@ namespace Gateways
                 ["CardType"] = brand, ["ExpDate"] = expDate, ["CardHolderName"] = card["CardHolderName"] ?? ""
             }.ToString());
             int year, month;
-            bool valid = FirstAmericanGateway.Luhn(number) && expDate.Length == 4 && int.TryParse(expDate.Substring(0, 2), out year)
+            bool valid = Cards.Luhn(number) && expDate.Length == 4 && int.TryParse(expDate.Substring(0, 2), out year)
                 && int.TryParse(expDate.Substring(2), out month) && month >= 1 && month <= 12
-                && new DateTime(2000 + year, month, 1).AddMonths(1) > DateTime.Today;
+                && !Cards.Expired(month, year);
             string amount = (string)request["amount"];
             JObject reply = new JObject
             {

@@ -174,25 +174,9 @@ namespace Gateways
             return (++counter).ToString(CultureInfo.InvariantCulture);
         }
 
-        internal static bool Luhn(string number)
-        {
-            if (number.Length < 13 || !number.All(char.IsDigit))
-            {
-                return false;
-            }
-            int sum = 0;
-            for (int i = 0; i < number.Length; i++)
-            {
-                int d = number[number.Length - 1 - i] - '0';
-                sum += i % 2 == 1 ? (d * 2 > 9 ? d * 2 - 9 : d * 2) : d;
-            }
-            return sum % 10 == 0;
-        }
-
         static bool Expired(Card card)
         {
-            DateTime firstOfNextMonth = new DateTime(2000 + int.Parse(card.Year) % 100, int.Parse(card.Month), 1).AddMonths(1);
-            return firstOfNextMonth <= DateTime.Today;
+            return Cards.Expired(int.Parse(card.Month), int.Parse(card.Year) % 100);
         }
 
         static Vault NewVault(Dictionary<string, string> f, Result result)
@@ -231,7 +215,7 @@ namespace Gateways
             else
             {
                 card = new Card { Number = Field(f, "cardNumber"), Type = Field(f, "cardType") };
-                if (!Luhn(card.Number))
+                if (!Cards.Luhn(card.Number))
                 {
                     result.Fail("cardNumber", "The card number is not valid.");
                 }
@@ -284,8 +268,7 @@ namespace Gateways
         static void CreateAch(Dictionary<string, string> f, Result result)
         {
             string aba = Field(f, "aba"), dda = Field(f, "dda");
-            int[] weights = { 3, 7, 1, 3, 7, 1, 3, 7, 1 };
-            if (aba.Length != 9 || !aba.All(char.IsDigit) || aba.Select((c, i) => (c - '0') * weights[i]).Sum() % 10 != 0)
+            if (!Cards.RoutingValid(aba))
             {
                 result.Fail("aba", "The routing number is not valid.");
             }

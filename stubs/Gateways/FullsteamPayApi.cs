@@ -103,7 +103,7 @@ namespace Gateways
             string number = data == null ? null : (string)data["cardNumber"];
             int month = data == null ? 0 : ((int?)data["expirationMonth"] ?? 0);
             int year = data == null ? 0 : ((int?)data["expirationYear"] ?? 0);
-            if (!Luhn(number) || month < 1 || month > 12 || year < 1)
+            if (!Cards.Luhn(number) || month < 1 || month > 12 || year < 1)
             {
                 return Failure("The card number or expiration date is not valid.");
             }
@@ -125,7 +125,7 @@ namespace Gateways
             {
                 return Failure("The total amount must be greater than zero.");
             }
-            bool expired = new DateTime(card.Year, card.Month, 1).AddMonths(1) <= DateTime.Today;
+            bool expired = Cards.Expired(card.Month, card.Year);
             Transaction transaction = new Transaction { Id = nextId++, Token = token, Amount = amount,
                 Status = expired ? "Declined" : "Approved", IssuerResponseCode = expired ? "05" : "00" };
             transactions[transaction.Id] = transaction;
@@ -190,29 +190,6 @@ namespace Gateways
                     new JProperty("cvvResponseCode", "P"),
                     new JProperty("cvvResponseDescription", "No security code was sent."))),
                 new JProperty("responseDetails", new JArray()));
-        }
-
-        static bool Luhn(string number)
-        {
-            if (string.IsNullOrEmpty(number) || number.Length < 12)
-            {
-                return false;
-            }
-            int sum = 0;
-            for (int i = 0; i < number.Length; i++)
-            {
-                int digit = number[number.Length - 1 - i] - '0';
-                if (digit < 0 || digit > 9)
-                {
-                    return false;
-                }
-                if (i % 2 == 1)
-                {
-                    digit = digit * 2 > 9 ? digit * 2 - 9 : digit * 2;
-                }
-                sum += digit;
-            }
-            return sum % 10 == 0;
         }
     }
 }

@@ -146,46 +146,15 @@ namespace Gateways
             return new Reply(100, "DECLINED: " + why);
         }
 
-        static bool Luhn(string pan)
-        {
-            if (!Regex.IsMatch(pan ?? "", "^[0-9]{12,19}$"))
-            {
-                return false;
-            }
-            int sum = 0;
-            for (int i = 0; i < pan.Length; i++)
-            {
-                int d = pan[pan.Length - 1 - i] - '0';
-                if (i % 2 == 1)
-                {
-                    d = d * 2 > 9 ? d * 2 - 9 : d * 2;
-                }
-                sum += d;
-            }
-            return sum % 10 == 0;
-        }
-
         // A card is good through the last day of its expiry month (year of two or four digits).
         static bool Good(Payer card)
         {
             int month, year;
-            if (!Luhn(card.Pan) || !int.TryParse(card.Month, out month) || !int.TryParse(card.Year, out year) || month < 1 || month > 12)
+            if (!Cards.Luhn(card.Pan) || !int.TryParse(card.Month, out month) || !int.TryParse(card.Year, out year) || month < 1 || month > 12)
             {
                 return false;
             }
-            year = year < 100 ? 2000 + year : year;
-            return year * 12 + month >= DateTime.Today.Year * 12 + DateTime.Today.Month;
-        }
-
-        // ABA routing number: nine digits whose weighted sum (3, 7, 1) is a multiple of 10.
-        static bool RoutingValid(string routing)
-        {
-            if (!Regex.IsMatch(routing, "^[0-9]{9}$"))
-            {
-                return false;
-            }
-            int[] weights = { 3, 7, 1, 3, 7, 1, 3, 7, 1 };
-            return routing.Select((c, i) => (c - '0') * weights[i]).Sum() % 10 == 0;
+            return !Cards.Expired(month, year);
         }
 
         static string Brand(string pan)
@@ -444,7 +413,7 @@ namespace Gateways
                 {
                     return Invalid("account_number");
                 }
-                if (!RoutingValid(Field(f, "routing_number")))
+                if (!Cards.RoutingValid(Field(f, "routing_number")))
                 {
                     return Invalid("routing_number");
                 }
@@ -594,7 +563,7 @@ namespace Gateways
             Payer card = new Payer { Pan = value("AcctNum"), Month = expDate.Substring(0, 2), Year = expDate.Substring(2), Address = value("Address"), Zip = value("ZipCode") };
             if (!Good(card))
             {
-                return TokenReply("100", Luhn(card.Pan) ? "Card expired" : "Invalid account number", null);
+                return TokenReply("100", Cards.Luhn(card.Pan) ? "Card expired" : "Invalid account number", null);
             }
             lock (sync)
             {

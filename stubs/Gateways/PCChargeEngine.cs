@@ -90,7 +90,7 @@ namespace Gateways
                 case 2: // credit
                 case 4: // pre-authorization
                     string done = command == 4 ? "APPROVED" : "CAPTURED";
-                    result = Luhn(account) && NotExpired(expiry) ? done : "NOT " + done;
+                    result = Cards.Luhn(account) && !Cards.Expired(expiry) ? done : "NOT " + done;
                     // AVS is looked at for keyed cards by the address parts sent; the request has no CVV2 field.
                     string zip = Field(r, "ZIP_CODE"), street = Field(r, "STREET");
                     avs = track.Success ? "0" : zip != "" && street != "" ? "Y" : zip != "" ? "Z" : street != "" ? "A" : "0";
@@ -141,30 +141,5 @@ namespace Gateways
             return r != null && r.Table.Columns.Contains(column) ? r[column].ToString() : "";
         }
 
-        static bool Luhn(string pan)
-        {
-            if (!Regex.IsMatch(pan, "^[0-9]{12,19}$"))
-            {
-                return false;
-            }
-            int sum = 0;
-            for (int i = 0; i < pan.Length; i++)
-            {
-                int d = pan[pan.Length - 1 - i] - '0';
-                sum += i % 2 == 1 ? (d * 2 > 9 ? d * 2 - 9 : d * 2) : d;
-            }
-            return sum % 10 == 0;
-        }
-
-        // MMYY
-        static bool NotExpired(string expiry)
-        {
-            int month, year;
-            if (expiry.Length != 4 || !int.TryParse(expiry.Substring(0, 2), out month) || !int.TryParse(expiry.Substring(2), out year) || month < 1 || month > 12)
-            {
-                return false;
-            }
-            return new DateTime(2000 + year, month, 1).AddMonths(1) > DateTime.Now;
-        }
     }
 }

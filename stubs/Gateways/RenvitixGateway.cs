@@ -183,34 +183,15 @@ namespace Gateways
             return new Reply(4, "ILLEGAL TRANSACTION REQUEST: " + why);
         }
 
-        static bool Luhn(string pan)
-        {
-            if (!Regex.IsMatch(pan, "^[0-9]{12,19}$"))
-            {
-                return false;
-            }
-            int sum = 0;
-            for (int i = 0; i < pan.Length; i++)
-            {
-                int d = pan[pan.Length - 1 - i] - '0';
-                if (i % 2 == 1)
-                {
-                    d = d * 2 > 9 ? d * 2 - 9 : d * 2;
-                }
-                sum += d;
-            }
-            return sum % 10 == 0;
-        }
-
         // A card is good through the last day of its expiry month.
         static bool Good(Card card)
         {
             int month, year;
-            if (!Luhn(card.Pan) || !int.TryParse(card.Month, out month) || !int.TryParse(card.Year, out year) || month < 1 || month > 12)
+            if (!Cards.Luhn(card.Pan) || !int.TryParse(card.Month, out month) || !int.TryParse(card.Year, out year) || month < 1 || month > 12)
             {
                 return false;
             }
-            return new DateTime(year < 100 ? 2000 + year : year, month, 1).AddMonths(1) > DateTime.Now;
+            return !Cards.Expired(month, year);
         }
 
         // The card of a request: keyed number and expiry, else track 2 (";PAN=YYMM..."), else
@@ -491,17 +472,6 @@ namespace Gateways
             return reply;
         }
 
-        // ABA routing number: nine digits whose weighted sum (3, 7, 1) is a multiple of 10.
-        static bool RoutingValid(string routing)
-        {
-            if (!Regex.IsMatch(routing, "^[0-9]{9}$"))
-            {
-                return false;
-            }
-            int[] weights = { 3, 7, 1, 3, 7, 1, 3, 7, 1 };
-            return routing.Select((c, i) => (c - '0') * weights[i]).Sum() % 10 == 0;
-        }
-
         static Reply AchReply(Reply reply, AchEntry entry)
         {
             return reply.Add("order_id", entry.Id).Add("reference_id", entry.ReferenceId).Add("original_reference_id", entry.OriginalReferenceId)
@@ -547,7 +517,7 @@ namespace Gateways
                     }
                     entry = new AchEntry { Id = id, ChargeType = chargeType, Amount = amount, Batch = batch, ReferenceId = NewId("E"),
                         OriginalReferenceId = Field(f, "reference_id") };
-                    entry.Status = RoutingValid(Field(f, "routing_number")) && Regex.IsMatch(Field(f, "account_number"), "^[0-9]{4,17}$") ? "pending" : "declined";
+                    entry.Status = Cards.RoutingValid(Field(f, "routing_number")) && Regex.IsMatch(Field(f, "account_number"), "^[0-9]{4,17}$") ? "pending" : "declined";
                     achEntries[id] = entry;
                     batch.Entries.Add(entry);
                     return AchReply(entry.Status == "pending" ? Approved() : new Reply(100, "ACH DECLINED: INVALID ROUTING OR ACCOUNT NUMBER"), entry);

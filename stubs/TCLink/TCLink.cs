@@ -279,33 +279,17 @@ namespace TCLINKCOMLib
                 BadData("badformat", "exp");
                 return false;
             }
-            if (!Luhn(card.cc))
+            if (!Gateways.Cards.Luhn(card.cc))
             {
                 Decline("carderror");
                 return false;
             }
-            DateTime expires = new DateTime(2000 + int.Parse(card.exp.Substring(2, 2)), month, 1).AddMonths(1);
-            if (expires <= DateTime.Today)
+            if (Gateways.Cards.Expired(card.exp))
             {
                 Decline("expiredcard");
                 return false;
             }
             return true;
-        }
-
-        private static bool Luhn(string number)
-        {
-            int sum = 0;
-            for (int i = 0; i < number.Length; i++)
-            {
-                int digit = number[number.Length - 1 - i] - '0';
-                if (i % 2 == 1)
-                {
-                    digit = digit * 2 > 9 ? digit * 2 - 9 : digit * 2;
-                }
-                sum += digit;
-            }
-            return sum % 10 == 0;
         }
 
         // With a stored card the address and zip sent must match those stored (one not sent is
