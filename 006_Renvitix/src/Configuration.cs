@@ -42,14 +42,16 @@ namespace Renvitix
 			get { return Setting("Path"); }
 		}
 
+		// The file is opened by name rather than through ConfigurationManager.AppSettings: on Mono,
+		// once System.Web has been used (HttpUtility does), AppSettings answers from the web
+		// configuration instead of the application's file.
+		private static readonly KeyValueConfigurationCollection settings = ConfigurationManager.OpenMappedExeConfiguration(
+			new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile },
+			ConfigurationUserLevel.None).AppSettings.Settings;
+
 		private static string Setting(string name)
 		{
-			// The file is opened by name rather than through ConfigurationManager.AppSettings: on
-			// Mono, once System.Web has been used (HttpUtility does), AppSettings answers from the
-			// web configuration instead of the application's file.
-			ExeConfigurationFileMap map = new ExeConfigurationFileMap();
-			map.ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
-			KeyValueConfigurationElement setting = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).AppSettings.Settings["Renvitix." + name];
+			KeyValueConfigurationElement setting = settings["Renvitix." + name];
 			return setting == null ? null : setting.Value;
 		}
 	}
