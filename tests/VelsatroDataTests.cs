@@ -82,6 +82,18 @@ public class VelsatroDataTests
     }
 
     [Fact]
+    public void WriteDataRefusesTableWithoutKey()
+    {
+        DbData db = Table("dt_nokey");
+        DataTable tbl = db.GetDataTable("SELECT * FROM dt_nokey WHERE id = 1");
+        tbl.TableName = "dt_nokey";
+        tbl.Rows[0]["id"] = 3;
+        Assert.Throws<DataException>(() => db.WriteData(tbl));
+        Assert.Throws<DataException>(() => db.WriteData(tbl, false));
+        Assert.Equal("1,2", db.GetScalarValue("SELECT GROUP_CONCAT(id ORDER BY id) FROM dt_nokey"));
+    }
+
+    [Fact]
     public void BuildsSqlTextPerEngine()
     {
         string[] drivers = { "Microsoft Visual FoxPro Driver", "Microsoft Access Driver (*.mdb)", "SQL Server Native Client 10.0" };
@@ -144,7 +156,10 @@ public class VelsatroDataTests
         ds.Tables.Add(new DataTable("first"));
         ds.Tables.Add(new DataTable("second"));
         ds.Tables[0].Columns.Add("a");
-        ds.Tables[0].Rows.Add("x");
+        ds.Tables[0].Columns.Add("b");
+        ds.Tables[0].Columns.Add("c");
+        ds.Tables[0].Rows.Add("x", "y", "z");
+        ds.Tables[0].Rows.Add("x2", "y2", "z2");
         string boxes = "";
         Exception failure = null;
         Thread ui = new Thread(() =>
@@ -160,6 +175,9 @@ public class VelsatroDataTests
                 Assert.Equal(new[] { "first", "second" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
                 DataGridView grid = (DataGridView)((TabControl)forms[1].Controls[0]).TabPages[0].Controls[0];
                 Assert.Same(ds.Tables[0], grid.DataSource);
+                Application.DoEvents();
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.Equal(3, grid.Columns.Count);
                 foreach (Form f in forms)
                 {
                     f.Close();

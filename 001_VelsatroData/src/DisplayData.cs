@@ -89,6 +89,7 @@ namespace Velsatro.Data
                 AutoSize = true,
                 RowHeadersVisible = false,
                 ReadOnly = true,
+                AllowUserToAddRows = false,
                 DataSource = table,
             };
             //create a new tabe to display the DataGrid.

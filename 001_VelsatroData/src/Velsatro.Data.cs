@@ -743,7 +743,7 @@ namespace Velsatro.Data {
 
         public void WriteData(DataTable tbl) {
             DataSet dataset = new DataSet();
-            if (tbl.PrimaryKey == null) {
+            if (tbl.PrimaryKey.Length == 0) {
                 throw new DataException("Table must have a primary key defined.");
             }
             DataRow returnRow;
@@ -794,7 +794,7 @@ namespace Velsatro.Data {
 
             DataSet dataset = new DataSet();
             DataRow returnRow = null;
-            if (tbl.PrimaryKey == null) {
+            if (tbl.PrimaryKey.Length == 0) {
                 throw new DataException("Table must have a primary key defined.");
             }
             string sql = "";
