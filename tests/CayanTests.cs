@@ -60,6 +60,9 @@ public class CayanTests
         Assert.Equal(CardType.Visa, c.m_creditCard.CardTypeFromDevice);
         Assert.Matches("^[0-9]{12}$", c.PayerIdentifier);
         Assert.Equal(Cayan.EmvInitiateResponseSchema.TransactionResultTransactionType.SALE, c.ResponsePayment.TransactionResult.TransactionType);
+        Assert.NotEmpty(c.m_sApprovalCode);
+        Assert.Contains("Approval Code: " + c.m_sApprovalCode + Environment.NewLine, c.m_creditCard.ReceiptInfo);
+        Assert.Contains("Card Number: ...1111" + Environment.NewLine, c.m_creditCard.ReceiptInfo);
 
         c = DeviceSale(102, 10m, "Card=4111111111111112&Exp=" + Exp);
         Assert.Equal(ResponseType.Declined, c.m_Response);

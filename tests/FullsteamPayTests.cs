@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Text;
 using Newtonsoft.Json.Linq;
 using Velsatro.Financial.Processing;
 using Xunit;
@@ -89,12 +90,20 @@ public class FullsteamPayTests
     }
 
     [Fact]
-    public void GetSignature_UnsetTerminalRefused()
+    public void GetSignature_QueuedSignatureApproved_NoneDeclined()
     {
         FullsteamPay p = New();
+        using (WebClient client = new WebClient())
+        {
+            client.DownloadString(Host + "/terminal/sign?TerminalId=0&Sign=10,20;30,40");
+        }
+        byte[] image = p.GetSignature();
+        Assert.Equal(ResponseType.Approved, p.m_Response);
+        Assert.Contains("points=\"10,20 30,40\"", Encoding.UTF8.GetString(Convert.FromBase64String(Encoding.ASCII.GetString(image))));
+
         Assert.Null(p.GetSignature());
-        Assert.Equal(ResponseType.Error, p.m_Response);
-        Assert.Equal("Terminal 0 is not registered.", p.m_sResponseText);
+        Assert.Equal(ResponseType.Declined, p.m_Response);
+        Assert.Equal("No signature was gathered.", p.m_sResponseText);
     }
 
     [Fact]
@@ -111,10 +120,16 @@ public class FullsteamPayTests
     [Fact]
     public void WrongOrMissingCredentials_Reported()
     {
-        FullsteamPay p = New();
+        FullsteamPay p = Sold(8.00m);
+        string earlier = p.TransId;
         p.IsDebug = false;
         p.SetAuthenticationData("merchant", "user", "wrong");
         p.IsDebug = true;
+        p.Amount = 500.00m;
+        p.SendSaleRequest();
+        Assert.Equal(ResponseType.Error, p.m_Response);
+        Assert.Equal("There was no response from this request.  Not voided.", p.m_sResponseText);
+        Assert.DoesNotContain(earlier, p.Response_Json);
         p.GenerateToken();
         Assert.Equal("", p.PayerIdentifier);
         Assert.Equal("There was no response from this request.  Did not receive a payer ID.", p.m_sResponseText);

@@ -1136,25 +1136,12 @@ namespace Velsatro.Financial.Processing
                 }
 
                 List<string> LinesOnReceipt = new List<string>();
-                string str = string.Empty;
                 string line = m_creditCard.ReceiptInfo.Trim();
 
                 m_creditCard.ReceiptInfo = string.Empty;
-                bool bGotReturn = false;
-                foreach (char c in line)
+                foreach (string str in line.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    if (c == Convert.ToChar('\n') && bGotReturn == true) bGotReturn = false;
-                    if (c != Convert.ToChar('\r') && c != Convert.ToChar('\n') && bGotReturn == false)
-                        str += c.ToString();
-                    if (c == Convert.ToChar('\r') && bGotReturn == false)
-                    {
-                        bGotReturn = true;
-                        if (string.IsNullOrEmpty(str) == false)
-                        {
-                            LinesOnReceipt.Add(str);
-                            str = string.Empty;
-                        }
-                    }
+                    LinesOnReceipt.Add(str);
                 }
                 LinesOnReceipt.Sort();
                 foreach (string s in LinesOnReceipt)

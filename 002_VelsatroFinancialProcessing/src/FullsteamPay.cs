@@ -800,6 +800,7 @@ namespace Velsatro.Financial.Processing
         /// </summary>
         private void SendMessage(string json, TransactionType transactionType, String TransactionID)
         {
+            this.Response_Json = String.Empty;
             bool isDebugTransactionType = false;
             //probe for when this transaction is requested
             if (transactionType == TransactionType.TransactionDetails)
@@ -940,8 +941,8 @@ namespace Velsatro.Financial.Processing
                 }
 
 
-                // GetResponse throws on HTTP error statuses, so Response_Json keeps the text of
-                // the previous call and the catch below logs the error without setting m_Response.
+                // GetResponse throws on HTTP error statuses, so Response_Json stays empty and the
+                // catch below logs the error without setting m_Response.
                 using (StreamReader streamReader = new StreamReader(((HttpWebResponse)httpWebRequest.GetResponse()).GetResponseStream()))
                 {
                     String result = streamReader.ReadToEnd();

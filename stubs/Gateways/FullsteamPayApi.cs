@@ -9,8 +9,10 @@
 // gets no token; a charge on a card past its expiry month is declined (issuer code "05"); tokens
 // and transaction ids are issued here and remembered while the program runs, unknown ones are
 // refused; amounts are echoed. A void reverses an approved charge once, for its full amount unless
-// a smaller totalAmountToReverse is given. No terminal is registered, so a signature request for
-// any terminal id is refused.
+// a smaller totalAmountToReverse is given.
+// The customer's side of a cloud terminal: GET /terminal/sign?TerminalId=N&Sign=x,y;x,y queues a
+// signature, which the next getSignature for that terminal answers as gathered, with the strokes as
+// a base64 SVG image; with none queued, the answer is successful and not gathered.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -36,10 +38,20 @@ namespace Gateways
         static readonly object sync = new object();
         static readonly Dictionary<string, Card> tokens = new Dictionary<string, Card>();
         static readonly Dictionary<long, Transaction> transactions = new Dictionary<long, Transaction>();
+        static readonly Dictionary<long, string> signatures = new Dictionary<long, string>();
         static long nextId = 100000;
 
         public static void Register()
         {
+            HttpHost.Add(443, true, "tempintegration-fullsteam-api.azurewebsites.net", "/terminal/sign", request =>
+            {
+                Dictionary<string, string> q = CayanServices.Form(request.Query);
+                lock (sync)
+                {
+                    signatures[long.Parse(q["TerminalId"])] = q["Sign"];
+                }
+                return new Response("queued");
+            });
             HttpHost.Add(443, true, "tempintegration-fullsteam-api.azurewebsites.net", "/", Handle);
         }
 
@@ -65,7 +77,7 @@ namespace Gateways
                 }
                 else if (request.Method == "POST" && request.Path == "/api/contract/cloudTerminal/getSignature")
                 {
-                    result = Failure("Terminal " + (long?)body["terminalId"] + " is not registered.");
+                    result = Signature((long?)body["terminalId"] ?? 0);
                 }
                 else if (path.Length == 4 && path[1] == "transaction" && path[3] == "reverse" && request.Method == "POST")
                 {
@@ -137,6 +149,26 @@ namespace Gateways
                 result["responseDetails"] = new JArray(new JObject(new JProperty("message", "Declined: the card has expired.")));
             }
             return result;
+        }
+
+        static JObject Signature(long terminal)
+        {
+            string points;
+            if (!signatures.TryGetValue(terminal, out points))
+            {
+                JObject none = Failure("No signature was gathered.");
+                none["isSuccessful"] = true;
+                none["signatureGathered"] = false;
+                return none;
+            }
+            signatures.Remove(terminal);
+            string svg = "<svg xmlns=\"http://www.w3.org/2000/svg\"><polyline fill=\"none\" stroke=\"black\" points=\""
+                + points.Replace(';', ' ') + "\"/></svg>";
+            return new JObject(
+                new JProperty("isSuccessful", true),
+                new JProperty("signatureGathered", true),
+                new JProperty("signatureImageData", Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(svg))),
+                new JProperty("responseDetails", new JArray()));
         }
 
         static JObject Reverse(string id, JObject body)
