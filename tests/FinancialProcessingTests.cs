@@ -56,6 +56,10 @@ public class FinancialProcessingTests
         Assert.Equal("Visa", card.CardType());
         Assert.Equal(CardType.AmericanExpress, card.GetCardType("3782"));
         Assert.Equal("American Express", CreditCard.CardType("378282246310005"));
+        Assert.Equal(CardType.JCB, card.GetCardType("3530"));
+        Assert.Equal(CardType.DinersCarteBlanche, card.GetCardType("3614"));
+        Assert.Equal("JCB", CreditCard.CardType("3530111333300000"));
+        Assert.Equal("Diners/Carte Blanche", CreditCard.CardType("36148900647913"));
         Assert.Equal(CardType.MasterCard, card.GetCardType("5500"));
         Assert.Equal(CardType.Discover, card.GetCardType("6011"));
         Assert.Equal(CardType.Unknown, card.GetCardType("5600"));

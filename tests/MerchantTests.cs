@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using Merchant;
 using Xunit;
 
@@ -72,12 +73,15 @@ public class MerchantTests
     [Fact]
     public void FailedSendIsRetriedAsQuery()
     {
-        // The gateway's front end refuses an oversized post (no response_code), so the sale and
-        // then the query that follows it fail; the first failure's message is kept.
-        PayMoverII pm = Sale("4111111111111111", new string('x', 70000), "30301");
+        // The stand-in is told to lose the sale's reply; the query that follows reads the sale.
+        PayMoverII pm = Sale("4111111111111111", "1 Main St", "30301");
+        using (WebClient client = new WebClient())
+        {
+            client.UploadString("http://127.0.0.1:8701/renvitix/cut?order_id=" + pm.OrderId, "");
+        }
         pm.SendSaleRequest();
-        Assert.Equal(PayMoverII.ResponseType.Pending, pm.m_Response);
-        Assert.Contains("Invalid response", pm.m_sResponseText);
+        Assert.Equal(PayMoverII.ResponseType.Approved, pm.m_Response);
+        Assert.Matches("^[0-9]{6}$", pm.m_sApprovalCode);
     }
 
     [Fact]
@@ -117,7 +121,8 @@ public class MerchantTests
         cc.Account = "410000000000";
         Assert.False(cc.CardValid());
         string[] brands = { "4111111111111111", "Visa", "378282246310005", "American Express", "30569309025904", "Diners/Carte Blanche",
-            "6011111111111117", "Discover", "3088000000000017", "JCB", "5000000000000009", "Unknown" };
+            "6011111111111117", "Discover", "3088000000000017", "JCB", "5000000000000009", "Unknown",
+            "3530111333300000", "JCB", "36148900647913", "Diners/Carte Blanche" };
         for (int i = 0; i < brands.Length; i += 2)
         {
             cc.Account = brands[i];

@@ -378,7 +378,7 @@ namespace Velsatro.Financial.Processing
                         break;
                     case "3":
                         //American Express, Diners, JCB
-                        if (Convert.ToInt16(firstfour.Substring(0, 2)) > 33 && Convert.ToInt16(firstfour.Substring(0, 2)) < 38)
+                        if (firstfour.Substring(0, 2) == "34" || firstfour.Substring(0, 2) == "37")
                         {
                             return Processing.CardType.AmericanExpress;
                         }
@@ -470,7 +470,7 @@ namespace Velsatro.Financial.Processing
                         break;
                     case "3":
                         //American Express, Diners, JCB
-                        if (Convert.ToInt16(sAccount.Substring(0, 2)) > 33 && Convert.ToInt16(sAccount.Substring(0, 2)) < 38)
+                        if (sAccount.Substring(0, 2) == "34" || sAccount.Substring(0, 2) == "37")
                         {
                             sCardType = "American Express";
                         }

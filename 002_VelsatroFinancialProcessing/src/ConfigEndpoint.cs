@@ -8,9 +8,9 @@ namespace Velsatro.Financial.Processing
 {
     /// <summary>
     /// A client endpoint of the application's config file (system.serviceModel/client), read from the
-    /// file itself, as the generated service clients name it: on Mono, once System.Web has been used,
-    /// ConfigurationManager answers from the web configuration, where the clients' own lookup finds no
-    /// endpoint.
+    /// file itself, as the generated service clients name it: on Mono, in an application domain that a
+    /// host creates (the test runner's), once System.Web has been used, ConfigurationManager answers
+    /// from the web configuration, where the clients' own lookup finds no endpoint.
     /// </summary>
     internal static class ConfigEndpoint
     {

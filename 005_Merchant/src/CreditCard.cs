@@ -183,10 +183,10 @@ namespace Merchant
                 case "3":
                     {
 
-                        // 34 to 37 is American Express, 300 to 305 or 38 is Diners/Carte Blanche,
+                        // 34 or 37 is American Express, 300 to 305, 36 or 38 is Diners/Carte Blanche,
                         // and any other number starting with 3 is JCB. A non-digit in the prefix
                         // makes Convert.ToInt16 throw.
-                        if ((Convert.ToInt16(Account.Substring(0, 2)) > 33) && (Convert.ToInt16(Account.Substring(0, 2)) < 38))
+                        if (Account.Substring(0, 2) == "34" || Account.Substring(0, 2) == "37")
                         {
 
                             returnValue = "American Express";

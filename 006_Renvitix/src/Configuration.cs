@@ -43,8 +43,9 @@ namespace Renvitix
 		}
 
 		// The file is opened by name rather than through ConfigurationManager.AppSettings: on Mono,
-		// once System.Web has been used (HttpUtility does), AppSettings answers from the web
-		// configuration instead of the application's file.
+		// in an application domain that a host creates (the test runner's), once System.Web has been
+		// used (HttpUtility does), AppSettings answers from the web configuration instead of the
+		// application's file.
 		private static readonly KeyValueConfigurationCollection settings = ConfigurationManager.OpenMappedExeConfiguration(
 			new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile },
 			ConfigurationUserLevel.None).AppSettings.Settings;
