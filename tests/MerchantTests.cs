@@ -1,5 +1,4 @@
 using System;
-using System.Net;
 using Merchant;
 using Xunit;
 
@@ -75,10 +74,7 @@ public class MerchantTests
     {
         // The stand-in is told to lose the sale's reply; the query that follows reads the sale.
         PayMoverII pm = Sale("4111111111111111", "1 Main St", "30301");
-        using (WebClient client = new WebClient())
-        {
-            client.UploadString("http://127.0.0.1:8701/renvitix/cut?order_id=" + pm.OrderId, "");
-        }
+        PayMoverIITests.CutLine(pm.OrderId);
         pm.SendSaleRequest();
         Assert.Equal(PayMoverII.ResponseType.Approved, pm.m_Response);
         Assert.Matches("^[0-9]{6}$", pm.m_sApprovalCode);

@@ -57,7 +57,7 @@ public class PayMoverIITests
     }
 
     // The gateway does the next request for the order, but its reply never reaches the client.
-    static void CutLine(int orderId)
+    internal static void CutLine(int orderId)
     {
         using (WebClient client = new WebClient())
         {

@@ -156,10 +156,10 @@ namespace Gateways
             string points;
             if (!signatures.TryGetValue(terminal, out points))
             {
-                JObject none = Failure("No signature was gathered.");
-                none["isSuccessful"] = true;
-                none["signatureGathered"] = false;
-                return none;
+                return new JObject(
+                    new JProperty("isSuccessful", true),
+                    new JProperty("signatureGathered", false),
+                    new JProperty("responseDetails", new JArray(new JObject(new JProperty("message", "No signature was gathered.")))));
             }
             signatures.Remove(terminal);
             string svg = "<svg xmlns=\"http://www.w3.org/2000/svg\"><polyline fill=\"none\" stroke=\"black\" points=\""
