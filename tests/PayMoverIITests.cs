@@ -20,7 +20,9 @@ public class PayMoverIITests
 
     static PayMoverII New(string account = Visa)
     {
-        PayMoverII p = (PayMoverII)ProcessorBase.ProcessorByType(ChargeEngine.PayMoverII);
+        IProcessor processor = ProcessorBase.ProcessorByType(ChargeEngine.PayMoverII);
+        processor.customerName = "Test Customer";
+        PayMoverII p = (PayMoverII)processor;
         p.Merchant = Token;
         lock (random)
         {

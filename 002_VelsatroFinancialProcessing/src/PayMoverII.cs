@@ -38,7 +38,7 @@ namespace Velsatro.Financial.Processing
         public override string customerName
         {
             get { if (m_creditCard != null) return m_creditCard.Name; return String.Empty; }
-            set { customerName = value; }
+            set { base.customerName = value; }
         }
 
         public override string PayerIdentifier { get { return _PayerIdentifier; } set { _PayerIdentifier = value; } }
