@@ -8,6 +8,7 @@ namespace Velsatro.Financial.Processing
     /// Card data from a swipe or from manual entry. Both DataContract and Serializable apply, so
     /// private fields marked DataMember are serialized as well.
     /// </summary>
+    [KnownType(typeof(DebitCard))]
     [Serializable]
     [DataContract]
     public class CreditCard
@@ -215,23 +216,31 @@ namespace Velsatro.Financial.Processing
                 if (name.Length > 1) { FirstName = name[1].Trim(); }
                 // With no first name, Name starts with a space, for example " SMITH".
                 Name = FirstName + " " + LastName;
-                // This assumes a third field of at least four characters. If there is only one
-                // '^', the index goes out of range and nothing catches it. Example: "2512" gives
-                // "1225".
-                ExpDate = split[2].Substring(2, 2) + split[2].Substring(0, 2);
+                // The expiry is read only from a third field of at least four characters.
+                // Example: "2512" gives "1225".
+                if (split.Length > 2 && split[2].Length > 3)
+                {
+                    ExpDate = split[2].Substring(2, 2) + split[2].Substring(0, 2);
+                }
             }
         }
         /// <summary>
         /// Track 2 is laid out as start sentinel plus account, then '=', then expiry as YYMM.
-        /// Neither index is checked: an empty track or a track with no '=' throws.
+        /// Fields that are missing or too short are skipped.
         /// </summary>
         public void ParseTrackII()
         {
             string[] split = TrackII.Split(Convert.ToChar("="));
             // Removes only the single start sentinel, for example ";4111111111111111" gives
             // "4111111111111111".
-            Account = split[0].Substring(1);
-            ExpDate = split[1].Substring(2, 2) + split[1].Substring(0, 2);
+            if (split[0].Length > 0)
+            {
+                Account = split[0].Substring(1);
+            }
+            if (split.Length > 1 && split[1].Length > 3)
+            {
+                ExpDate = split[1].Substring(2, 2) + split[1].Substring(0, 2);
+            }
             if (!string.IsNullOrEmpty(Account) && Account.Length > 3)
             {
                 FirstFour = Account.Substring(0, 4);
