@@ -570,6 +570,7 @@ namespace Velsatro.Financial.Processing
                                         DataView DiscountApplied = new DataView(ds.Tables[ds.Tables.IndexOf("DiscountApplied")]);
 
                                         System.Data.DataColumn colDataColumn;
+                                        DiscountsList.Reset();
                                         colDataColumn = new System.Data.DataColumn("Amount");
                                         colDataColumn.DataType = Type.GetType("System.Decimal");
                                         DiscountsList.Columns.Add(colDataColumn);
@@ -1215,6 +1216,10 @@ namespace Velsatro.Financial.Processing
                                 m_Response = GetResponseType(dv[0]["Status"].ToString());
                             }
 
+                            if (ResponsePayment == null) ResponsePayment = new PaymentResponse();
+                            if (ResponsePayment.TransactionResult == null) ResponsePayment.TransactionResult = new EmvInitiateResponseSchema.TransactionResult();
+                            if (ResponsePayment.TransactionResult.AdditionalParameters == null) ResponsePayment.TransactionResult.AdditionalParameters = new EmvInitiateResponseSchema.TransactionResultAdditionalParameters();
+
                             if (dv.Table.Columns.Contains("SignatureData"))
                             {
                                 ResponsePayment.TransactionResult.AdditionalParameters.SignatureData = dv[0]["SignatureData"].ToString();
@@ -1297,7 +1302,7 @@ namespace Velsatro.Financial.Processing
                             m_Response = GetResponseType(dv[0]["Status"].ToString());
                         }
 
-                        m_sResponseText = ResponsePayment.TransactionResult.ErrorMessage;
+                        m_sResponseText = dv.Table.Columns.Contains("ErrorMessage") ? dv[0]["ErrorMessage"].ToString() : string.Empty;
 
                         #endregion
                     }
