@@ -4,6 +4,8 @@ using System.Data;
 using System.IO;
 using System.Net;
 using System.Runtime.Serialization;
+using System.Globalization;
+using System.Security;
 using System.Text;
 using System.Xml;
 
@@ -210,6 +212,7 @@ namespace Velsatro.Financial.Processing
         public override void VoidTransactionRequest()
         {
             IsUsingHostedPage = false;
+            FullResponse = string.Empty;
             ChargeType = EnumChargeType.CREDIT_CARD_VOID;
             ProcessResponse();
         }
@@ -637,7 +640,8 @@ namespace Velsatro.Financial.Processing
                     sMessage = "There was an unknown error.";
                 }
                 sMessage = sMessage + " [" + url + "]";
-                return sMessage;
+                m_sResponseText = sMessage;
+                return string.Empty;
             }
         }
 
@@ -892,7 +896,7 @@ namespace Velsatro.Financial.Processing
                 //
                 // Money amount
                 //
-                SessData = SessData + "&charge_total=" + Amount.ToString();
+                SessData = SessData + "&charge_total=" + Amount.ToString(CultureInfo.InvariantCulture);
 
                 if (ChargeType == EnumChargeType.DEBIT_CARD_PURCHASE)
                 {
@@ -962,11 +966,11 @@ namespace Velsatro.Financial.Processing
                         }
                         else if (!string.IsNullOrEmpty(m_checks.m_CompanyName))
                         {
-                            SessData = SessData + "&name_on_account=" + m_checks.m_CompanyName.Trim();
+                            SessData = SessData + "&name_on_account=" + Uri.EscapeDataString(m_checks.m_CompanyName.Trim());
                         }
                         else
                         {
-                            SessData = SessData + "&name_on_account=" + (m_checks.m_FirstName + " " + m_checks.m_LastName).Trim();
+                            SessData = SessData + "&name_on_account=" + Uri.EscapeDataString((m_checks.m_FirstName + " " + m_checks.m_LastName).Trim());
                         }
 
                         //
@@ -1306,8 +1310,8 @@ namespace Velsatro.Financial.Processing
                 this.m_sResponseText = "Missing required credentials: XWebID, TerminalID, or AuthKey.";
                 return;
             }
-            // Values are concatenated into the XML without escaping, so '<' or '&' in a field
-            // makes the request malformed.
+            // Credential values are concatenated into the XML without escaping, so '<' or '&' in
+            // one makes the request malformed.
             string sRequest = "<?xml version=\"1.0\"?><GatewayRequest>";
             sRequest = sRequest + "<XWebID>" + XWebID + "</XWebID>";
             sRequest = sRequest + "<TerminalID>" + TerminalID + "</TerminalID>";
@@ -1319,24 +1323,27 @@ namespace Velsatro.Financial.Processing
             sRequest = sRequest + "<TransactionType>AliasCreateTransaction</TransactionType>";
             if (!string.IsNullOrWhiteSpace(this.m_creditCard.Account))
             {
-                sRequest = sRequest + "<AcctNum>" + this.m_creditCard.Account + "</AcctNum>";
+                sRequest = sRequest + "<AcctNum>" + SecurityElement.Escape(this.m_creditCard.Account) + "</AcctNum>";
             }
             if (!string.IsNullOrWhiteSpace(this.m_creditCard.ExpDate))
             {
-                sRequest = sRequest + "<ExpDate>" + this.m_creditCard.ExpDate + "</ExpDate>";
+                sRequest = sRequest + "<ExpDate>" + SecurityElement.Escape(this.m_creditCard.ExpDate) + "</ExpDate>";
             }
             if (!string.IsNullOrWhiteSpace(this.m_creditCard.Address))
             {
-                sRequest = sRequest + "<Address>" + this.m_creditCard.Address + "</Address>";
+                sRequest = sRequest + "<Address>" + SecurityElement.Escape(this.m_creditCard.Address) + "</Address>";
             }
             if (!string.IsNullOrWhiteSpace(this.m_creditCard.Zip))
             {
-                sRequest = sRequest + "<ZipCode>" + this.m_creditCard.Zip + "</ZipCode>";
+                sRequest = sRequest + "<ZipCode>" + SecurityElement.Escape(this.m_creditCard.Zip) + "</ZipCode>";
             }
             sRequest = sRequest + "</GatewayRequest>";
 
-            // The AuthKey is masked in the log.
-            Log(sRequest.Replace(AuthKey, "****"));
+            // The AuthKey, card number and expiry date are masked in the log.
+            string sLog = sRequest;
+            if (!string.IsNullOrWhiteSpace(this.m_creditCard.Account)) { sLog = sLog.Replace("<AcctNum>" + SecurityElement.Escape(this.m_creditCard.Account) + "</AcctNum>", "<AcctNum>****</AcctNum>"); }
+            if (!string.IsNullOrWhiteSpace(this.m_creditCard.ExpDate)) { sLog = sLog.Replace("<ExpDate>" + SecurityElement.Escape(this.m_creditCard.ExpDate) + "</ExpDate>", "<ExpDate>****</ExpDate>"); }
+            Log(sLog.Replace(AuthKey, "****"));
             if (IsDebug)
             {
                 FullResponse = PostWebRequest("https://test.t3secure.net/x-chargeweb.dll", sRequest);
@@ -1346,6 +1353,7 @@ namespace Velsatro.Financial.Processing
                 FullResponse = PostWebRequest("https://gw.t3secure.net/x-chargeweb.dll", sRequest);
             }
             Log(FullResponse);
+            if (string.IsNullOrEmpty(FullResponse)) { return; }
 
             // Process the response
             StringReader stringReader = new StringReader(FullResponse);
@@ -1383,6 +1391,7 @@ namespace Velsatro.Financial.Processing
         {
             IsUsingHostedPage = false;
             ChargeType = EnumChargeType.ACH_DEBIT;
+            FullResponse = string.Empty;
             ProcessResponse();
         }
 
@@ -1417,10 +1426,9 @@ namespace Velsatro.Financial.Processing
                 string data = "";
                 char state = '&';
                 // The scan is character by character, and a pair is committed only when a '&' is
-                // seen with both field and data non-empty. As a result the final pair, which has
-                // no '&' after it, never reaches the order_id case. Only order_id is read from the
-                // query string.
-                foreach (char c in QueryString)
+                // seen with both field and data non-empty. A '&' is appended so the final pair is
+                // also committed. Only order_id is read from the query string.
+                foreach (char c in QueryString + "&")
                 {
                     switch (c)
                     {
@@ -1489,6 +1497,7 @@ namespace Velsatro.Financial.Processing
                     //
                     IsUsingHostedPage = false;
                     FullResponse = PostWebRequest(GetUrlGateway(), GetParameters());
+                    if (string.IsNullOrEmpty(FullResponse)) { ResponseMessage = m_sResponseText; }
                 }
             }
 
@@ -1504,10 +1513,9 @@ namespace Velsatro.Financial.Processing
                 char state = '&';
                 string expDateMonth = "";
                 // The reply is parsed as '&'-separated field=value pairs, and a pair is stored
-                // only when the next '&' arrives. The last pair is therefore kept only if the
-                // reply ends with '&'. Without a trailing '&', whichever field comes last is
-                // silently dropped.
-                foreach (char c in FullResponse)
+                // only when the next '&' arrives. A '&' is appended to the reply so the last pair
+                // is also stored.
+                foreach (char c in FullResponse + "&")
                 {
                     switch (c)
                     {
