@@ -250,6 +250,7 @@ namespace Merchant
             {
                 LogException(tpe);
                 logCCRequest(ccRequest, null, null);
+                m_Response = ResponseType.Error;
                 m_sResponseText = tpe.Message;
                 Log("setup of ccRequest threw exception");
                 return;
@@ -277,6 +278,7 @@ namespace Merchant
                 LogException(ex);
                 logCCRequest(ccRequest, ccResponse, ex);
                 // If the query also fails, the caller sees the message of the first failure.
+                m_Response = ResponseType.Error;
                 m_sResponseText = e.Message;
                 return;
             }
