@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Text;
+using System.Globalization;
 namespace Renvitix
 {
 	/// <summary>
@@ -739,8 +740,8 @@ namespace Renvitix
 			buffy.Append(paramSeparator);
 			buffy.Append("charge_total=");
 			// Only NaN is sent as an empty value. Any other stored value, including the -1.0
-			// marker, is written with the culture-dependent double.ToString().
-			buffy.Append(double.IsNaN(getChargeTotal()) ? "" : getChargeTotal().ToString());
+			// marker, is written with double.ToString() in the invariant culture.
+			buffy.Append(double.IsNaN(getChargeTotal()) ? "" : getChargeTotal().ToString(CultureInfo.InvariantCulture));
 			buffy.Append(paramSeparator);
 			buffy.Append("currency=");			
 			// Currency is appended as stored, without URL encoding.
