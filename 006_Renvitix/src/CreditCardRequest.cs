@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Text;
 
 namespace Renvitix
@@ -1491,9 +1492,9 @@ namespace Renvitix
 			sb.Append(HttpUtility.UrlEncode(getChargeType(), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("charge_total=");
-			// The double is appended with .NET's default formatting, which uses the current
-			// culture. For example, 12.5 is written "12.5", and a whole 10.0 is written "10".
-			sb.Append(Convert.ToDouble(getChargeTotal()));
+			// The double is appended with the invariant culture, so the decimal separator is always
+			// a point. For example, 12.5 is written "12.5", and a whole 10.0 is written "10".
+			sb.Append(getChargeTotal().ToString(CultureInfo.InvariantCulture));
 			sb.Append(paramSeparator);
 			sb.Append("order_id=");
 			sb.Append(HttpUtility.UrlEncode(getOrderId(), encoding8859));
@@ -1513,10 +1514,10 @@ namespace Renvitix
 			sb.Append(HttpUtility.UrlEncode(getOrderUserId(), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("tax_amount=");
-			sb.Append(Convert.ToDouble(getTaxAmount()));
+			sb.Append(getTaxAmount().ToString(CultureInfo.InvariantCulture));
 			sb.Append(paramSeparator);
 			sb.Append("shipping_charge=");
-			sb.Append(Convert.ToDouble(getShippingCharge()));
+			sb.Append(getShippingCharge().ToString(CultureInfo.InvariantCulture));
 			sb.Append(paramSeparator);
 			sb.Append("bill_first_name=");
 			sb.Append(HttpUtility.UrlEncode(getBillFirstName(), encoding8859));
@@ -1627,8 +1628,8 @@ namespace Renvitix
 			sb.Append(HttpUtility.UrlEncode(getOrderCustomerId(), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("state_tax=");
-			// Same default double formatting as charge_total. An unset state tax goes out as "-1".
-			sb.Append(getStateTax().ToString());
+			// Same invariant double formatting as charge_total. An unset state tax goes out as "-1".
+			sb.Append(getStateTax().ToString(CultureInfo.InvariantCulture));
 			sb.Append(paramSeparator);
 			sb.Append("track1=");
 			sb.Append(HttpUtility.UrlEncode(getTrack1(), encoding8859));
@@ -1685,7 +1686,7 @@ namespace Renvitix
 			sb.Append(HttpUtility.UrlEncode(getChargeTotalIncludesOther().ToString(), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("service_rate=");
-			sb.Append(HttpUtility.UrlEncode(getServiceRate().ToString(), encoding8859));
+			sb.Append(HttpUtility.UrlEncode(getServiceRate().ToString(CultureInfo.InvariantCulture), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("bank_approval_code=");
 			sb.Append(HttpUtility.UrlEncode(getBankApprovalCode(), encoding8859));
