@@ -1688,9 +1688,8 @@ namespace Renvitix {
 
             post.Append(paramSeparator);
             post.Append("tax_exempt=");
-            // This value is appended as stored, with no URL encoding, unlike the other string
-            // fields.
-            post.Append(getTaxExempt());
+            // This value is URL-encoded like the other string fields.
+            post.Append(HttpUtility.UrlEncode(getTaxExempt(), encoding8859));
 
             post.Append(paramSeparator);
             post.Append("duplicate_check=");
