@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using System.Text;
 using System.Collections;
+using System.Globalization;
 
 namespace Renvitix
 {
@@ -541,9 +542,9 @@ namespace Renvitix
 			xString.Append(TransactionRequest.paramSeparator);	
 			
 			xString.Append(PARAM_CHARGE_TOTAL + "=");	
-			// A total set to exactly -1 is sent empty; double.ToString uses the current culture,
-			// so the decimal separator may vary.
-			xString.Append(getChargeTotal() == -1 ? "" : getChargeTotal().ToString());
+			// A total set to exactly -1 is sent empty; the invariant culture keeps a dot as the
+			// decimal separator.
+			xString.Append(getChargeTotal() == -1 ? "" : getChargeTotal().ToString(CultureInfo.InvariantCulture));
 
 			xString.Append(TransactionRequest.paramSeparator);	
 			
