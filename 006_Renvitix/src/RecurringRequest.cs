@@ -92,7 +92,8 @@ namespace Renvitix
 		/// <summary>
 		/// Appends the recurring fields after the base post string, so the base part must end with
 		/// a separator. String fields are URL encoded in ISO-8859-1; numbers and the boolean are
-		/// appended as their default text, so notify_customer is sent as "True" or "False".
+		/// appended as their default text (the charge total in the invariant culture), so
+		/// notify_customer is sent as "True" or "False".
 		/// </summary>
 		internal override String getPostString()
 		{
@@ -140,7 +141,7 @@ namespace Renvitix
 			outString.Append(HttpUtility.UrlEncode(this.getDescription(), encoding8859));
 			outString.Append(paramSeparator);
 			outString.Append("charge_total=");
-			outString.Append(this.getChargeTotal());
+			outString.Append(this.getChargeTotal().ToString(System.Globalization.CultureInfo.InvariantCulture));
 			outString.Append(paramSeparator);
 			outString.Append("notify_customer=");
 			outString.Append(this.isNotifyCustomer());
