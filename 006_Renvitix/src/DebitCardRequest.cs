@@ -3,6 +3,7 @@ namespace Renvitix
 	using System;
 	using System.Web;
 	using System.Collections;
+	using System.Globalization;
 	using System.Text;
 
 	/// <summary> This class represents a request by a merchant to perform a debit card function (Purchase, Refund, etc.)
@@ -1370,10 +1371,9 @@ namespace Renvitix
 			
 			val.Append(paramSeparator);
 			val.Append("charge_total=");
-			// Amounts are appended as doubles without URL encoding. StringBuilder.Append(double)
-			// formats with the current culture, so 12.5 is written as "12.5" under an invariant or
-			// English culture, and an unset amount is written as "-1".
-			val.Append(System.Convert.ToDouble(getChargeTotal()));
+			// Amounts are appended as doubles without URL encoding, in the invariant culture, so
+			// 12.5 is written as "12.5", and an unset amount is written as "-1".
+			val.Append(getChargeTotal().ToString(CultureInfo.InvariantCulture));
 
 			val.Append(paramSeparator);
 			val.Append("order_id=");
@@ -1394,12 +1394,12 @@ namespace Renvitix
 			val.Append(paramSeparator);
 			val.Append("tax_amount=");
 			// Same unset rule as charge_total: a missing tax amount is written as "-1".
-			val.Append(System.Convert.ToDouble(getTaxAmount()));
+			val.Append(getTaxAmount().ToString(CultureInfo.InvariantCulture));
 			
 			val.Append(paramSeparator);
 			val.Append("shipping_charge=");
 			// A missing shipping charge is written as "-1".
-			val.Append(System.Convert.ToDouble(getShippingCharge()));
+			val.Append(getShippingCharge().ToString(CultureInfo.InvariantCulture));
 			
 			val.Append(paramSeparator);
 			val.Append("bill_first_name=");
@@ -1568,7 +1568,7 @@ namespace Renvitix
 			val.Append(paramSeparator);
 			val.Append("cash_back_amount=");
 			// A missing cash back amount is written as "-1".
-			val.Append(System.Convert.ToDouble(getCashBackAmount()));
+			val.Append(getCashBackAmount().ToString(CultureInfo.InvariantCulture));
 			
 			val.Append(paramSeparator);
 			val.Append("device_terminal_id=");

@@ -1,6 +1,7 @@
 namespace Renvitix {
     using System;
     using System.Collections;
+    using System.Globalization;
     using System.Text;
 
     /**
@@ -1510,7 +1511,7 @@ namespace Renvitix {
             post.Append("charge_total=");
             // An amount that was never set still holds the -1 sentinel, so the pair is sent as
             // charge_total=-1. The same applies to the other amount fields below.
-            post.Append(Convert.ToDouble(getChargeTotal()));
+            post.Append(getChargeTotal().ToString(CultureInfo.InvariantCulture));
 
             post.Append(paramSeparator);
             post.Append("order_id=");
@@ -1528,17 +1529,17 @@ namespace Renvitix {
 
             post.Append(paramSeparator);
             post.Append("tax_amount=");
-            post.Append(Convert.ToDouble(getTaxAmount()));
+            post.Append(getTaxAmount().ToString(CultureInfo.InvariantCulture));
 
             post.Append(paramSeparator);
             post.Append("tip_amount=");
-            post.Append(Convert.ToDouble(getTipAmount()));
+            post.Append(getTipAmount().ToString(CultureInfo.InvariantCulture));
 
             post.Append(paramSeparator);
             post.Append("shipping_charge=");
             // The shipping charge has only a private getter, and this is where it is read. An
             // unset charge is sent as -1.
-            post.Append(Convert.ToDouble(getShippingCharge()));
+            post.Append(getShippingCharge().ToString(CultureInfo.InvariantCulture));
 
             post.Append(paramSeparator);
             post.Append("bill_first_name=");
@@ -1707,12 +1708,12 @@ namespace Renvitix {
             post.Append(paramSeparator);
             post.Append("cash_back_amount=");
             // An unset cash back amount is sent as -1.
-            post.Append(Convert.ToDouble(getCashBackAmount()));
+            post.Append(getCashBackAmount().ToString(CultureInfo.InvariantCulture));
 
             post.Append(paramSeparator);
             post.Append("user_fee_amount=");
             // An unset user fee is sent as -1.
-            post.Append(Convert.ToDouble(getUserFeeAmount()));
+            post.Append(getUserFeeAmount().ToString(CultureInfo.InvariantCulture));
 
             post.Append(paramSeparator);
             post.Append("device_terminal_id=");
