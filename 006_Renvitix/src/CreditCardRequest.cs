@@ -1654,8 +1654,7 @@ namespace Renvitix
 			sb.Append(HttpUtility.UrlEncode(getInvoiceNumber(), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("tax_exempt=");
-			// Appended without URL encoding, so the value must not contain the separator or '='.
-			sb.Append(getTaxExempt());
+			sb.Append(HttpUtility.UrlEncode(getTaxExempt(), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("preferred_services_customer=");
 			sb.Append(getPreferredServicesCustomer());

@@ -1549,9 +1549,9 @@ namespace Renvitix
 			
 			val.Append(paramSeparator);
 			val.Append("tax_exempt=");
-			// Appended as stored, without encoding; the setter accepts any string and turns null
+			// URL-encoded like the other string fields; the setter accepts any string and turns null
 			// into "".
-			val.Append(getTaxExempt());
+			val.Append(HttpUtility.UrlEncode(getTaxExempt(), encoding8859));
 			
 			val.Append(paramSeparator);
 			val.Append("bank_approval_code=");
