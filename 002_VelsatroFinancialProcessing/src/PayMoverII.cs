@@ -244,6 +244,7 @@ namespace Velsatro.Financial.Processing
             catch (Renvitix.TransactionProtocolException e)
             {
                 logDBRequest(req, null, null);
+                m_Response = ResponseType.Error;
                 m_sResponseText = e.Message;
                 Log("setup of dbRequest threw exception");
                 UnsetSecurity();
@@ -265,6 +266,7 @@ namespace Velsatro.Financial.Processing
                 catch (Exception qe)
                 {
                     logDBRequest(req, res, qe);
+                    m_Response = ResponseType.Error;
                     m_sResponseText = e.Message;
                     UnsetSecurity();
                     return;
@@ -471,8 +473,9 @@ namespace Velsatro.Financial.Processing
             {
 
                 // When request setup fails, the request is logged without an exception and
-                // m_Response is not set on this path.
+                // m_Response is set to Error.
                 logCCRequest(req, null, null);
+                m_Response = ResponseType.Error;
                 m_sResponseText = e.Message;
                 Log("setup of ccRequest threw exception");
                 UnsetSecurity();
@@ -498,6 +501,7 @@ namespace Velsatro.Financial.Processing
                 catch (Exception querex)
                 {
                     logCCRequest(req, res, querex);
+                    m_Response = ResponseType.Error;
                     m_sResponseText = tpEx.Message;
                     UnsetSecurity();
                     return;
@@ -752,6 +756,7 @@ namespace Velsatro.Financial.Processing
             {
 
                 logCCRequest(req, null, null);
+                m_Response = ResponseType.Error;
                 m_sResponseText = e.Message;
                 Log("setup of ccRequest threw exception");
                 UnsetSecurity();
@@ -777,6 +782,7 @@ namespace Velsatro.Financial.Processing
                 catch (Exception querex)
                 {
                     logCCRequest(req, res, querex);
+                    m_Response = ResponseType.Error;
                     m_sResponseText = tpEx.Message;
                     UnsetSecurity();
                     return;
