@@ -49,8 +49,8 @@ namespace Merchant
 
         /// <summary>
         /// Expects "%B&lt;account&gt;^LAST/FIRST^YYMM...". The first two characters of the first
-        /// field are dropped, the name needs a '/', and the third field must start with four
-        /// digits. Any missing part throws.
+        /// field are dropped and the name needs a '/'; any other missing part throws. The expiry is
+        /// read only from a third field of at least four characters.
         /// </summary>
         public void ParseTrackI()
         {
@@ -67,7 +67,10 @@ namespace Merchant
             Name = First + " " + Last;
 
             // YYMM is reordered to MMYY, e.g. "2512" becomes "1225".
-            ExpDate = braces[2].Substring(2, 2) + braces[2].Substring(0, 2);
+            if (braces.Length > 2 && braces[2].Length > 3)
+            {
+                ExpDate = braces[2].Substring(2, 2) + braces[2].Substring(0, 2);
+            }
         }
 
         public void ParseTrackII()
@@ -76,9 +79,15 @@ namespace Merchant
 
             // Only the single leading character is dropped. The expiry after '=' is YYMM and is
             // reordered to MMYY, as for Track 1.
-            Account = braces[0].Substring(1);
+            if (braces[0].Length > 0)
+            {
+                Account = braces[0].Substring(1);
+            }
 
-            ExpDate = braces[1].Substring(2, 2) + braces[1].Substring(0, 2);
+            if (braces.Length > 1 && braces[1].Length > 3)
+            {
+                ExpDate = braces[1].Substring(2, 2) + braces[1].Substring(0, 2);
+            }
         }
 
         /// <summary>
