@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Globalization;
 
 namespace Velsatro.Financial.Processing
 {
@@ -944,7 +945,7 @@ namespace Velsatro.Financial.Processing
                                     , Required_MerchantSiteId
                                     , Required_MerchantKey
                                     , OrderId.ToString()
-                                    , Amount.ToString()
+                                    , Amount.ToString(CultureInfo.InvariantCulture)
                                     , m_creditCard.Account
                                     , m_creditCard.ExpDate
                                     , m_creditCard.Name
@@ -963,7 +964,7 @@ namespace Velsatro.Financial.Processing
                                     , Required_MerchantSiteId
                                     , Required_MerchantKey
                                     , OrderId.ToString()
-                                    , Amount.ToString()
+                                    , Amount.ToString(CultureInfo.InvariantCulture)
                                     , PayerIdentifier
                                     , ClerkId
                                     , MerchantTransactionId
@@ -973,7 +974,7 @@ namespace Velsatro.Financial.Processing
                         else
                         {
                             response = client.RepeatSale(Required_MerchantName, Required_MerchantSiteId, Required_MerchantKey, OrderId.ToString(), PayerIdentifier,
-                                Amount.ToString(), m_creditCard.ExpDate, m_creditCard.Address, m_creditCard.Zip, ClerkId, MerchantTransactionId);
+                                Amount.ToString(CultureInfo.InvariantCulture), m_creditCard.ExpDate, m_creditCard.Address, m_creditCard.Zip, ClerkId, MerchantTransactionId);
                         }
                     });
                     letsGo.Start();
@@ -1780,7 +1781,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&Amount=" + r.Amount.ToString();
+                        url += "&Amount=" + r.Amount.ToString(CultureInfo.InvariantCulture);
                     }
 
                     url += "&Category=" + GetLineItemEnumCategoryString(r.Category);
@@ -1805,7 +1806,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&OrderTax=" + r.OrderTax.ToString();
+                        url += "&OrderTax=" + r.OrderTax.ToString(CultureInfo.InvariantCulture);
                     }
 
                     if (r.OrderTotal.ToString().Length < 1 || r.OrderTotal.ToString().Length > 9)
@@ -1815,7 +1816,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&OrderTotal=" + r.OrderTotal;
+                        url += "&OrderTotal=" + r.OrderTotal.ToString(CultureInfo.InvariantCulture);
                     }
 
                     if (r.Quantity.ToString().Length < 1 || r.Quantity.ToString().Length > 3)
@@ -1835,7 +1836,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&TaxAmount=" + r.TaxAmount.ToString();
+                        url += "&TaxAmount=" + r.TaxAmount.ToString(CultureInfo.InvariantCulture);
                     }
 
 
@@ -1946,7 +1947,7 @@ namespace Velsatro.Financial.Processing
                         }
                         else
                         {
-                            url += "&Amount=" + o.Amount;
+                            url += "&Amount=" + o.Amount.ToString(CultureInfo.InvariantCulture);
                         }
                     }
 
@@ -1972,7 +1973,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&OrderTax=" + r.OrderTax;
+                        url += "&OrderTax=" + r.OrderTax.ToString(CultureInfo.InvariantCulture);
                     }
 
                     if (r.OrderTotal.ToString().Length < 1 || r.OrderTotal.ToString().Length > 9)
@@ -1982,7 +1983,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&OrderTotal=" + r.OrderTotal;
+                        url += "&OrderTotal=" + r.OrderTotal.ToString(CultureInfo.InvariantCulture);
                     }
 
                     if (string.IsNullOrEmpty(o.Quantity.ToString()) == false)
@@ -2007,7 +2008,7 @@ namespace Velsatro.Financial.Processing
                         }
                         else
                         {
-                            url += "&TaxAmount=" + o.TaxAmount;
+                            url += "&TaxAmount=" + o.TaxAmount.ToString(CultureInfo.InvariantCulture);
                         }
                     }
 
@@ -2116,7 +2117,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&Amount=" + r.Amount;
+                        url += "&Amount=" + r.Amount.ToString(CultureInfo.InvariantCulture);
                     }
 
                     url += "&Category=" + GetLineItemEnumCategoryString(r.Category);
@@ -2141,7 +2142,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&OrderTax=" + r.OrderTax;
+                        url += "&OrderTax=" + r.OrderTax.ToString(CultureInfo.InvariantCulture);
                     }
 
                     if (r.OrderTotal.ToString().Length < 1 || r.OrderTotal.ToString().Length > 9)
@@ -2151,7 +2152,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&OrderTotal=" + r.OrderTotal;
+                        url += "&OrderTotal=" + r.OrderTotal.ToString(CultureInfo.InvariantCulture);
                     }
 
                     if (r.Quantity.ToString().Length < 1 || r.Quantity.ToString().Length > 3)
@@ -2171,7 +2172,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&TaxAmount=" + r.TaxAmount;
+                        url += "&TaxAmount=" + r.TaxAmount.ToString(CultureInfo.InvariantCulture);
                     }
 
                     url += "&Type=" + GetLineItemEnumTypeString(r.Type);
@@ -2290,7 +2291,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&OrderTax=" + r.OrderTax.ToString();
+                        url += "&OrderTax=" + r.OrderTax.ToString(CultureInfo.InvariantCulture);
                     }
 
                     if (r.OrderTotal.ToString().Length < 1 || r.OrderTotal.ToString().Length > 9)
@@ -2300,7 +2301,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&OrderTotal=" + r.OrderTotal;
+                        url += "&OrderTotal=" + r.OrderTotal.ToString(CultureInfo.InvariantCulture);
                     }
 
                     if (string.IsNullOrEmpty(r.TargetItemID) == false)
@@ -2396,7 +2397,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&OrderTax=" + r.OrderTax;
+                        url += "&OrderTax=" + r.OrderTax.ToString(CultureInfo.InvariantCulture);
                     }
 
                     if (r.OrderTotal.ToString().Length < 1 || r.OrderTotal.ToString().Length > 9)
@@ -2406,7 +2407,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&OrderTotal=" + r.OrderTotal;
+                        url += "&OrderTotal=" + r.OrderTotal.ToString(CultureInfo.InvariantCulture);
                     }
 
                     if (bError == true)
@@ -2488,7 +2489,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&OrderTax=" + r.OrderTax.ToString();
+                        url += "&OrderTax=" + r.OrderTax.ToString(CultureInfo.InvariantCulture);
                     }
 
                     if (r.OrderTotal.ToString().Length < 1 || r.OrderTotal.ToString().Length > 9)
@@ -2498,7 +2499,7 @@ namespace Velsatro.Financial.Processing
                     }
                     else
                     {
-                        url += "&OrderTotal=" + r.OrderTotal;
+                        url += "&OrderTotal=" + r.OrderTotal.ToString(CultureInfo.InvariantCulture);
                     }
 
                     if (bError == true)

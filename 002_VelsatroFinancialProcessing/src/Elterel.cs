@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Specialized;
+using System.Globalization;
 using com.elterel;
 
 namespace Velsatro.Financial.Processing
@@ -36,7 +37,7 @@ namespace Velsatro.Financial.Processing
         {
             try
             {
-                string manifest = THPCrypt.encryptManifest(Merchant, HostPassword, Amount.ToString("0.00"), OrderId.ToString(), DomainKey);
+                string manifest = THPCrypt.encryptManifest(Merchant, HostPassword, Amount.ToString("0.00", CultureInfo.InvariantCulture), OrderId.ToString(), DomainKey);
                 UrlHostedPage = PageAddress + "?m=" + Renvitix.HttpUtility.UrlEncode(Merchant) + "&x=" + manifest;
                 if (!string.IsNullOrWhiteSpace(UrlAfterHostedPage))
                 {

@@ -5,6 +5,7 @@ using Renvitix;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
@@ -1201,7 +1202,7 @@ namespace Velsatro.Financial.Processing
                 {
                     merchantKey = CredentialsGatewayId.ToString(),
                     processorId = CredentialsProcessorIdAch,
-                    transactionAmount = Convert.ToString(Amount),
+                    transactionAmount = Convert.ToString(Amount, CultureInfo.InvariantCulture),
                     vaultKey = PayerIdentifier,
                     categoryText = TransactionClassCode,
                     autoGenerateorderId = false,
@@ -1377,7 +1378,7 @@ namespace Velsatro.Financial.Processing
                     jsr.prompt = Prompt;
                     jsr.transactionType = "SALE";
                     jsr.transactionSuperType = "Credit";
-                    jsr.amount = Amount.ToString("#0.00");
+                    jsr.amount = Amount.ToString("#0.00", CultureInfo.InvariantCulture);
                     jsr.ManualMode = "0";
                     jsr.SigFlag = "1";
                     jsr.accountId = string.Empty;
@@ -1447,7 +1448,7 @@ namespace Velsatro.Financial.Processing
                     SaleVaultInput.merchantKey = CredentialsGatewayId.ToString();
                     SaleVaultInput.processorId = CredentialsProcessorId;
                     SaleVaultInput.vaultKey = PayerIdentifier;
-                    SaleVaultInput.transactionAmount = Convert.ToString(Amount);
+                    SaleVaultInput.transactionAmount = Convert.ToString(Amount, CultureInfo.InvariantCulture);
                     SaleVaultInput.cVV = m_creditCard.CVV2;
                     SaleVaultInput.ownerName = m_creditCard.Name;
                     SaleVaultInput.ownerStreet = m_creditCard.Address;
@@ -2436,7 +2437,7 @@ namespace Velsatro.Financial.Processing
                     jsr.prompt = Prompt;
                     jsr.transactionType = "AUTH";
                     jsr.transactionSuperType = "Credit";
-                    jsr.amount = Amount.ToString("#0.00");
+                    jsr.amount = Amount.ToString("#0.00", CultureInfo.InvariantCulture);
                     jsr.ManualMode = "0";
                     jsr.SigFlag = "1";
                     jsr.accountId = string.Empty;
@@ -2504,7 +2505,7 @@ namespace Velsatro.Financial.Processing
                     AuthVaultInput.merchantKey = CredentialsGatewayId.ToString();
                     AuthVaultInput.processorId = CredentialsProcessorId;
                     AuthVaultInput.vaultKey = PayerIdentifier;
-                    AuthVaultInput.transactionAmount = Convert.ToString(Amount);
+                    AuthVaultInput.transactionAmount = Convert.ToString(Amount, CultureInfo.InvariantCulture);
                     AuthVaultInput.cVV = m_creditCard.CVV2;
                     AuthVaultInput.ownerName = m_creditCard.Name;
                     AuthVaultInput.ownerStreet = m_creditCard.Address;

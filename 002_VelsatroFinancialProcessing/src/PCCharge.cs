@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -382,7 +383,7 @@ namespace Velsatro.Financial.Processing
             }
             else
             {
-                dr["TRANS_AMOUNT"] = Math.Round(Amount,2).ToString("#####0.00");
+                dr["TRANS_AMOUNT"] = Math.Round(Amount,2).ToString("#####0.00", CultureInfo.InvariantCulture);
             }
             dr["TRACK_DATA"] = m_creditCard.TrackII;
             dr["ZIP_CODE"] = m_creditCard.Zip;
