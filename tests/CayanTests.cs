@@ -98,6 +98,12 @@ public class CayanTests
         Assert.Equal("^10,20^11,21^40,60^~", c.m_sResponseText);
         Assert.Equal(System.Drawing.Color.Black.ToArgb(), c.SignatureBmp.GetPixel(41, 61).ToArgb());
         Assert.Equal(0, c.SignatureBmp.GetPixel(30, 30).ToArgb());
+
+        // Without an earlier payment on the instance.
+        c = New();
+        Customer("Sign=1,2");
+        c.SendSignatureRequest("Receipt", "Please sign");
+        Assert.Equal("^1,2^~", c.m_sResponseText);
     }
 
     [Fact]
@@ -107,6 +113,9 @@ public class CayanTests
         Customer("Agree=true");
         c.SendGetAgreementRequest("Lease", "Rental agreement", "I agree to the terms of the lease.", "Accept", "Decline");
         Approved(c);
+        Assert.Equal("", c.m_sResponseText);
+        // Without an earlier payment on the instance.
+        c = New();
         Customer("Agree=false");
         c.SendGetAgreementRequest("Lease", "Rental agreement", "I agree to the terms of the lease.", "Accept", "Decline");
         Assert.Equal(ResponseType.Declined, c.m_Response);
@@ -141,6 +150,11 @@ public class CayanTests
         Approved(c);
         Assert.Equal(1.50m, c.DiscountsList.Rows[0]["Amount"]);
         Assert.Equal("First month", c.DiscountsList.Rows[0]["Description"]);
+        // A second payment on the instance lists the discounts again.
+        Customer("Card=4111111111111111&Exp=" + Exp);
+        c.SendSaleRequest();
+        Approved(c);
+        Assert.Equal(1, c.DiscountsList.Rows.Count);
 
         c.SendLineItemDelete(new Cayan.LineItem.Delete.Request.Required { TargetItemID = "1", OrderTotal = 6m });
         Assert.Equal("Order 141: 1 items, total 6.00, tax 0.00", c.m_sResponseText);

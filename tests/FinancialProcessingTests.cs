@@ -41,6 +41,12 @@ public class FinancialProcessingTests
         card.ParseTrackII();
         Assert.Equal("4111111111111111", card.Account);
         Assert.Equal("1225", card.ExpDate);
+        // Tracks with their expiry or separator missing leave the fields read so far.
+        card.TrackI = "%B4111111111111111^DOE/JANE";
+        card.ParseTrackI();
+        card.TrackII = "";
+        card.ParseTrackII();
+        Assert.Equal(new[] { "4111111111111111", "1225" }, new[] { card.Account, card.ExpDate });
         card.ParseTrackIII();
         Assert.True(card.IsEncrypted);
         Assert.Equal(new[] { "0", "E2", "KSN" }, new[] { card.EReaderStatus, card.ETrackII, card.EDUKPTKeySerialNumber });

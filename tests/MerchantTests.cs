@@ -67,6 +67,11 @@ public class MerchantTests
         pm.SendSaleRequest();
         Assert.Equal(PayMoverII.ResponseType.Error, pm.m_Response);
         Assert.Equal("Invalid order id, id must be > 0", pm.m_sResponseText);
+
+        pm = Sale("", "", "");
+        pm.SendSaleRequest();
+        Assert.Equal(PayMoverII.ResponseType.Error, pm.m_Response);
+        Assert.Equal("Invalid request field: credit card number.", pm.m_sResponseText);
     }
 
     [Fact]

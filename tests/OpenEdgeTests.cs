@@ -119,6 +119,10 @@ public class OpenEdgeTests
         again.VoidTransactionRequest();
         Assert.Equal(ResponseType.Error, again.m_Response);
         Assert.StartsWith("TRANSACTION NOT POSSIBLE", again.m_sResponseText);
+
+        // The sale's own instance sends the void as well, instead of reading the sale's reply again.
+        sale.VoidTransactionRequest();
+        Assert.Equal(ResponseType.Error, sale.m_Response);
     }
 
     [Fact]

@@ -146,6 +146,11 @@ public class PayMoverIITests
         Assert.Equal(ResponseType.Error, p.m_Response);
         Assert.Equal("INVALID REQUEST FIELD: payer_identifier", p.m_sResponseText);
 
+        p = New("");
+        p.SendSaleRequest();
+        Assert.Equal(ResponseType.Error, p.m_Response);
+        Assert.Equal("Invalid request field: credit card number.", p.m_sResponseText);
+
         p = New("4111111111111112");
         p.SendSaleRequest();
         Assert.Equal(ResponseType.Declined, p.m_Response);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Renvitix;
 using Xunit;
 
@@ -81,6 +82,18 @@ public class RenvitixTests
         Assert.Equal("payment_voided", Do<CreditCardResponse>(Card(CreditCardRequest.VOID, auth)).getState());
         Assert.Equal(ResponseCodes.ILLEGAL_TRANSACTION_REQUEST, Do<CreditCardResponse>(Card(CreditCardRequest.VOID, auth)).getResponseCode());
         Assert.Equal(ResponseCodes.INVALID_REQUEST_FIELD, Do<CreditCardResponse>(Card(CreditCardRequest.QUERY_PAYMENT, NewId())).getResponseCode());
+
+        // Under a culture that writes decimals with a comma, the total still goes out with a point.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal("12.50", Do<CreditCardResponse>(Card(CreditCardRequest.SALE, NewId(), 12.5)).getCapturedAmount());
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
