@@ -38,14 +38,20 @@ public class FirstAmericanTests
         return p;
     }
 
-    // The customer taps a card on the device stand-in.
+    // The customer taps a card on the device stand-in. The connection stays open until the
+    // stand-in answers a status request sent after the card, so the card isn't dropped unread
+    // when the connection closes.
     static void Present(string card, string expDate)
     {
         using (WebSocket ws = new WebSocket("wss://secure.wsstxn.com:9999"))
+        using (ManualResetEvent answered = new ManualResetEvent(false))
         {
             ws.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls12;
+            ws.OnMessage += (sender, e) => answered.Set();
             ws.Connect();
             ws.Send("{\"Request\":\"PresentCard\",\"CardNumber\":\"" + card + "\",\"ExpDate\":\"" + expDate + "\",\"CardHolderName\":\"Pat Payer\"}");
+            ws.Send("{\"Request\":\"GetStatus\"}");
+            Assert.True(answered.WaitOne(10000));
         }
     }
 
