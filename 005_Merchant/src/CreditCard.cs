@@ -54,39 +54,39 @@ namespace Merchant
         /// </summary>
         public void ParseTrackI()
         {
-            string[] braces = TrackI.Split(new char[] { '^' });
+            string[] fields = TrackI.Split(new char[] { '^' });
 
-            Account = braces[0].Substring(2);
+            Account = fields[0].Substring(2);
 
-            string[] slash = braces[1].Split(new char[] { '/' });
+            string[] names = fields[1].Split(new char[] { '/' });
 
-            Last = slash[0];
+            Last = names[0];
 
-            First = slash[1].TrimStart();
+            First = names[1].TrimStart();
 
             Name = First + " " + Last;
 
             // YYMM is reordered to MMYY, e.g. "2512" becomes "1225".
-            if (braces.Length > 2 && braces[2].Length > 3)
+            if (fields.Length > 2 && fields[2].Length > 3)
             {
-                ExpDate = braces[2].Substring(2, 2) + braces[2].Substring(0, 2);
+                ExpDate = fields[2].Substring(2, 2) + fields[2].Substring(0, 2);
             }
         }
 
         public void ParseTrackII()
         {
-            string[] braces = TrackII.Split(new char[] { '=' });
+            string[] fields = TrackII.Split(new char[] { '=' });
 
             // Only the single leading character is dropped. The expiry after '=' is YYMM and is
             // reordered to MMYY, as for Track 1.
-            if (braces[0].Length > 0)
+            if (fields[0].Length > 0)
             {
-                Account = braces[0].Substring(1);
+                Account = fields[0].Substring(1);
             }
 
-            if (braces.Length > 1 && braces[1].Length > 3)
+            if (fields.Length > 1 && fields[1].Length > 3)
             {
-                ExpDate = braces[1].Substring(2, 2) + braces[1].Substring(0, 2);
+                ExpDate = fields[1].Substring(2, 2) + fields[1].Substring(0, 2);
             }
         }
 
