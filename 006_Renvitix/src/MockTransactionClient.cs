@@ -385,8 +385,8 @@ namespace Renvitix
 					// Split is safe to index at [1] because only the listed literals, each with
 					// exactly one dash, reach this line.
 					char[] delim = new char[] {'-'};
-					String[] purchaseOrderNumber= giftCardRequest.PurchaseOrderNumber.Split(delim);
-					secondaryResponseCode = purchaseOrderNumber[1];
+					String[] parts = giftCardRequest.PurchaseOrderNumber.Split(delim);
+					secondaryResponseCode = parts[1];
 					break;
 				case "101":
 					responseCode = "101";

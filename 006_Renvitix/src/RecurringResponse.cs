@@ -19,13 +19,13 @@ namespace Renvitix
 			{
 				// Epoch base parsed from text, so the result depends on the culture's date format;
 				// midnight on the first of January reads the same either way.
-				System.DateTime d = System.Convert.ToDateTime("01/01/1970 00:00:00");
+				System.DateTime epoch = System.Convert.ToDateTime("01/01/1970 00:00:00");
 				// manage_until is milliseconds since the epoch; for example 86400000 gives
 				// 1970-01-02 00:00. A missing field converts to 0, giving the epoch itself.
-				System.DateTime d2 = d.AddMilliseconds(Convert.ToDouble((String)hashIn["manage_until"]));
+				System.DateTime manageUntil = epoch.AddMilliseconds(Convert.ToDouble((String)hashIn["manage_until"]));
 				// The epoch value has an unspecified kind, so ToLocalTime treats it as UTC before
 				// converting.
-				setManageUntil(d2.ToLocalTime());
+				setManageUntil(manageUntil.ToLocalTime());
 			}
 			catch (InvalidCastException)
 			{

@@ -85,13 +85,13 @@ public class TransactionResponse
 		{
 		    // The gateway time stamp is milliseconds since the Unix epoch; for example "1000"
 		    // gives 00:00:01 on 1 January 1970, then converted to local time.
-		    DateTime something = Convert.ToDateTime("01/01/1970 00:00:00");
+		    DateTime epoch = Convert.ToDateTime("01/01/1970 00:00:00");
 		    // A null time stamp converts to 0 ms, i.e. the epoch itself; a non-numeric one raises
 		    // FormatException, which the InvalidCastException catch does not cover.
-		    DateTime somethingelse = something.AddMilliseconds(Convert.ToDouble((String) hashin[prefix + "time_stamp"]));
+		    DateTime stamp = epoch.AddMilliseconds(Convert.ToDouble((String) hashin[prefix + "time_stamp"]));
 
 		    // Convert to local time by default
-		    timeStamp = somethingelse = somethingelse.ToLocalTime();
+		    timeStamp = stamp.ToLocalTime();
 		}
 		catch (InvalidCastException)
 		{
