@@ -3026,10 +3026,10 @@ namespace Velsatro.Financial.Processing
                     QueryString += "&";
                 }
 
-                // Holds str as we build it up
-                string str = "";
-                // Holds key
-                string key = "";
+                // Holds the field name as we build it up
+                string name = "";
+                // Holds the field value
+                string value = "";
                 char prevChar = '&';
 
                 foreach (char c in QueryString)
@@ -3038,82 +3038,82 @@ namespace Velsatro.Financial.Processing
                     {
                         prevChar = c;
 
-                        if (c == Convert.ToChar('&') && !string.IsNullOrEmpty(str) && !string.IsNullOrEmpty(key))
+                        if (c == Convert.ToChar('&') && !string.IsNullOrEmpty(name) && !string.IsNullOrEmpty(value))
                         {
-                            switch (str)
+                            switch (name)
                             {
                                 case "RefID":
-                                    OrderId = Convert.ToInt32(key);
+                                    OrderId = Convert.ToInt32(value);
                                     break;
                                 case "ExpDate":
-                                    m_creditCard.ExpDate = key;
+                                    m_creditCard.ExpDate = value;
                                     break;
                                 case "ZipCode":
-                                    m_creditCard.Zip = key;
+                                    m_creditCard.Zip = value;
                                     break;
                                 case "Address":
-                                    m_creditCard.Address = key;
+                                    m_creditCard.Address = value;
                                     break;
                                 case "Token":
-                                    PayerIdentifier = m_creditCard.PayerIdentifierToken = key;
+                                    PayerIdentifier = m_creditCard.PayerIdentifierToken = value;
                                     break;
                                 case "AuthCode":
-                                    m_sApprovalCode = key;
+                                    m_sApprovalCode = value;
                                     break;
                                 case "AVS":
-                                    m_AvsResult = GetAvsResult(key);
+                                    m_AvsResult = GetAvsResult(value);
                                     break;
                                 case "CVV":
-                                    m_CvvResponse = GetCvvResponse(key);
+                                    m_CvvResponse = GetCvvResponse(value);
                                     break;
                                 case "CardType":
-                                    m_creditCard.CardTypeFromDevice = GetCardType(key);
+                                    m_creditCard.CardTypeFromDevice = GetCardType(value);
                                     break;
                                 case "CardNumber":
-                                    m_creditCard.Account = key;
-                                    if (key.Length >= 4)
+                                    m_creditCard.Account = value;
+                                    if (value.Length >= 4)
                                     {
-                                        base.SecurePrimaryAccountNumber = key.Substring(key.Length - 4, 4);
+                                        base.SecurePrimaryAccountNumber = value.Substring(value.Length - 4, 4);
                                     }
                                     break;
                                 case "Cardholder":
-                                    if (string.IsNullOrEmpty(key) == false)
+                                    if (string.IsNullOrEmpty(value) == false)
                                     {
-                                        if (key.Contains(' '))
+                                        if (value.Contains(' '))
                                         {//Assume first name last name
-                                            m_creditCard.FirstName = key.Substring(0, key.IndexOf(' ')).Trim();
-                                            m_creditCard.LastName = key.Substring(m_creditCard.FirstName.Length, key.Length - m_creditCard.FirstName.Length).Trim();
+                                            m_creditCard.FirstName = value.Substring(0, value.IndexOf(' ')).Trim();
+                                            m_creditCard.LastName = value.Substring(m_creditCard.FirstName.Length, value.Length - m_creditCard.FirstName.Length).Trim();
                                         }
                                         else
                                         {
                                             //Assume last name only
-                                            m_creditCard.LastName = key;
+                                            m_creditCard.LastName = value;
                                         }
                                     }
                                     break;
                                 case "Status":
-                                    m_Response = GetResponseType(key);
+                                    m_Response = GetResponseType(value);
                                     break;
                                 case "ValidationKey":
                                     ResponsePayment = new PaymentResponse();
                                     ResponsePayment.TransactionResult = new EmvInitiateResponseSchema.TransactionResult();
-                                    ResponsePayment.TransactionResult.ValidationKey = key;
+                                    ResponsePayment.TransactionResult.ValidationKey = value;
                                     break;
                             }
 
                             //Clear the values.
-                            str = key = string.Empty;
+                            name = value = string.Empty;
                         }
                         continue;
                     }
 
                     if (prevChar == '&')
                     {
-                        str += c.ToString();
+                        name += c.ToString();
                     }
                     if (prevChar == '=')
                     {
-                        key += c.ToString();
+                        value += c.ToString();
                     }
                 }
             }
