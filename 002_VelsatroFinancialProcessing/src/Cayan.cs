@@ -1138,10 +1138,10 @@ namespace Velsatro.Financial.Processing
                 }
 
                 List<string> LinesOnReceipt = new List<string>();
-                string line = m_creditCard.ReceiptInfo.Trim();
+                string receiptText = m_creditCard.ReceiptInfo.Trim();
 
                 m_creditCard.ReceiptInfo = string.Empty;
-                foreach (string str in line.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string str in receiptText.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     LinesOnReceipt.Add(str);
                 }
@@ -3280,20 +3280,20 @@ namespace Velsatro.Financial.Processing
                     System.Drawing.Bitmap sigBmp = new System.Drawing.Bitmap(232, 144);
                     string xCoord = "";
                     string yCoord = "";
-                    string strType = "^";
+                    string separator = "^";
                     int maxX = 0;
                     int maxY = 0;
 
-                    string test2 = ResponsePayment.TransactionResult.AdditionalParameters.SignatureData;
+                    string signatureData = ResponsePayment.TransactionResult.AdditionalParameters.SignatureData;
 
-                    for (int i = 0; i < test2.Length; i++)
+                    for (int i = 0; i < signatureData.Length; i++)
                     {
-                        char ch = test2[i];
+                        char ch = signatureData[i];
                         if (Char.IsDigit(ch) == false)
                         {
-                            strType = ch.ToString();
+                            separator = ch.ToString();
 
-                            if (strType == "^")
+                            if (separator == "^")
                             {//Value contains x and y
                                 if (string.IsNullOrEmpty(xCoord) == false && string.IsNullOrEmpty(yCoord) == false &&
                                     yCoord != "65535")
@@ -3315,7 +3315,7 @@ namespace Velsatro.Financial.Processing
                                 }
                                 xCoord = yCoord = "";
                             }
-                            else if (strType == "~")
+                            else if (separator == "~")
                             {
                                 break;
                             }
@@ -3326,11 +3326,11 @@ namespace Velsatro.Financial.Processing
                         }
                         else
                         {
-                            if (strType == "^")
+                            if (separator == "^")
                             {
                                 xCoord += ch.ToString();
                             }
-                            else if (strType == ",")
+                            else if (separator == ",")
                             {
                                 yCoord += ch.ToString();
                             }
