@@ -1511,7 +1511,7 @@ namespace Velsatro.Financial.Processing
                 string field = "";
                 string data = "";
                 char state = '&';
-                string expDateMonth = "";
+                string expDatePart = "";
                 // The reply is parsed as '&'-separated field=value pairs, and a pair is stored
                 // only when the next '&' arrives. A '&' is appended to the reply so the last pair
                 // is also stored.
@@ -1582,25 +1582,25 @@ namespace Velsatro.Financial.Processing
                                     break;
 
                                 // The month and year may arrive in either order. Whichever comes
-                                // first is held in expDateMonth, and the second one completes the
+                                // first is held in expDatePart, and the second one completes the
                                 // value. For example, expire_month=12 followed by expire_year=27
                                 // gives "1227", and the reverse order gives the same result. If
                                 // only one of the two arrives, ExpDate is not set.
                                 case "expire_month":
-                                    if (expDateMonth.Length == 0)
+                                    if (expDatePart.Length == 0)
                                     {
                                         //
                                         // Save month for later when we have the year
                                         //
-                                        expDateMonth = data;
+                                        expDatePart = data;
                                     }
                                     else
                                     {
                                         //
                                         // Save full date
                                         //
-                                        expDateMonth = data + expDateMonth;
-                                        this.m_creditCard.ExpDate = expDateMonth;
+                                        expDatePart = data + expDatePart;
+                                        this.m_creditCard.ExpDate = expDatePart;
                                     }
                                     break;
 
@@ -1618,20 +1618,20 @@ namespace Velsatro.Financial.Processing
                                 // The year is appended after a month that is already held, so the
                                 // layout stays month followed by year whichever field comes first.
                                 case "expire_year":
-                                    if (expDateMonth.Length == 0)
+                                    if (expDatePart.Length == 0)
                                     {
                                         //
                                         // Save year for later when we have the month
                                         //
-                                        expDateMonth = data;
+                                        expDatePart = data;
                                     }
                                     else
                                     {
                                         //
                                         // Save full date
                                         //
-                                        expDateMonth = expDateMonth + data;
-                                        this.m_creditCard.ExpDate = expDateMonth;
+                                        expDatePart = expDatePart + data;
+                                        this.m_creditCard.ExpDate = expDatePart;
                                     }
                                     break;
 
@@ -1688,7 +1688,7 @@ namespace Velsatro.Financial.Processing
             int iCounter = 0;
             string firstName = string.Empty;
             string lastName = string.Empty;
-            bool isFirstName = false;
+            bool isLastName = false;
             // A name that arrives as a single FirstName with no LastName is split at the first
             // uppercase letter after the first character. Everything from that letter onward
             // becomes the last name. For example, "JohnSmith" gives "John" and "Smith", while
@@ -1701,10 +1701,10 @@ namespace Velsatro.Financial.Processing
                     {
                         if (char.IsUpper(c))
                         {
-                            isFirstName = true;
+                            isLastName = true;
                         }
 
-                        if (!isFirstName)
+                        if (!isLastName)
                         {
                             firstName = firstName + c.ToString();
                         }

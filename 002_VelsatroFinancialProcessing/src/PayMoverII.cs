@@ -1098,7 +1098,7 @@ namespace Velsatro.Financial.Processing
 
             // The debit card's last four digits are logged only when a response exists. Otherwise
             // the field is left empty.
-            string trackTwo = (res == null) ? String.Empty : m_debitCard.AccountLastFour();
+            string lastFourDigits = (res == null) ? String.Empty : m_debitCard.AccountLastFour();
             String respLog = String.Empty;
             if (res != null)
             {
@@ -1110,7 +1110,7 @@ namespace Velsatro.Financial.Processing
                 respLog = String.Format("{0},Exception={1}{2}", respLog, e.Message, e.StackTrace);
 
             String log = String.Format("OrderId={0},Charge Type={1},Charge Total={2},CardNumber={3},TCC={4}{5}{6}",
-                logOrderId, req.getChargeType(), req.getChargeTotal(), trackTwo, req.getTransactionConditionCode(), respLog, Environment.NewLine);
+                logOrderId, req.getChargeType(), req.getChargeTotal(), lastFourDigits, req.getTransactionConditionCode(), respLog, Environment.NewLine);
             Log(log);
         }
     }

@@ -486,7 +486,7 @@ namespace Velsatro.Financial.Processing
             string oid = (orderId.Length > orderId2.Length) ? orderId : orderId2;
             string ccnum = req.getCreditCardNumber();
             int start = ccnum.Length - 4;
-            string creditCardNumber = ccnum.Substring(start < 0 ? 0 : start);
+            string lastFourDigits = ccnum.Substring(start < 0 ? 0 : start);
             string results = "";
             if (res != null)
             {
@@ -513,7 +513,7 @@ namespace Velsatro.Financial.Processing
                 oid,
                 req.getChargeType(),
                 req.getChargeTotal(),
-                creditCardNumber,
+                lastFourDigits,
                 req.getTransactionConditionCode(),
                 results,
                 Environment.NewLine);
