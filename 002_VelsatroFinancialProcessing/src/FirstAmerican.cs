@@ -272,14 +272,14 @@ namespace Velsatro.Financial.Processing
 
                                 if (objects.Property("AdditionalData") != null)
                                 {
-                                    string x = objects.Property("AdditionalData").ToString().Trim();
-                                    if (x.Contains("{") && x.Contains("}"))
+                                    string additionalData = objects.Property("AdditionalData").ToString().Trim();
+                                    if (additionalData.Contains("{") && additionalData.Contains("}"))
                                     {
-                                        x = x.Substring(x.IndexOf("{") + 1);
-                                        x = x.Substring(0, x.IndexOf("}") - 1);
-                                        x = "{" + x.Trim() + "}";
+                                        additionalData = additionalData.Substring(additionalData.IndexOf("{") + 1);
+                                        additionalData = additionalData.Substring(0, additionalData.IndexOf("}") - 1);
+                                        additionalData = "{" + additionalData.Trim() + "}";
                                     }
-                                    JObject parsedObject = JObject.Parse(x);
+                                    JObject parsedObject = JObject.Parse(additionalData);
                                     if (parsedObject.Property("reference_number") != null)
                                     {
                                         TransId = parsedObject["reference_number"].ToString();
@@ -475,18 +475,18 @@ namespace Velsatro.Financial.Processing
                                 break;
                             }
                         case "SignaturePoints":
-                            JArray a = JArray.Parse(objects["sigpoints"].ToString());
-                            foreach (JToken obj in a)
+                            JArray sigPoints = JArray.Parse(objects["sigpoints"].ToString());
+                            foreach (JToken obj in sigPoints)
                             {
                                 string x = obj["x"].ToString(), y = obj["y"].ToString();
-                                System.Drawing.SolidBrush red = new SolidBrush(Color.Black);
+                                System.Drawing.SolidBrush blackBrush = new SolidBrush(Color.Black);
                                 Point MousePoint = new Point(System.Convert.ToInt32(obj["x"].ToString()), System.Convert.ToInt32(obj["y"].ToString()));
                                 Rectangle rectangle = new Rectangle(MousePoint, new Size(2, 2));
                             }
 
-                            ImageFormat Type = ImageFormat.Bmp;
+                            ImageFormat imageFormat = ImageFormat.Bmp;
 
-                            int total = a.Count();
+                            int total = sigPoints.Count();
 
                             SetTransactionStatus(true);
                             break;
@@ -1075,7 +1075,7 @@ namespace Velsatro.Financial.Processing
                 SetSecurity();
                 Velsatro.Financial.Processing.FirstAmericanService.AchCategoryResult Result = Client.GetAchCategories(AchCategoryInput);
                 UnsetSecurity();
-                bool HasP = false, HasCorp = false;
+                bool HasPersonal = false, HasCorp = false;
                 m_Response = ResponseType.Error;
                 m_sResponseText = string.Empty;
                 if (Result.isSuccess)
@@ -1085,14 +1085,14 @@ namespace Velsatro.Financial.Processing
                     {
                         if (item.achCategoryText == "Personal")
                         {
-                            HasP = true;
+                            HasPersonal = true;
                         }
                         if (item.achCategoryText == "Corporate")
                         {
                             HasCorp = true;
                         }
                     }
-                    if (!HasP)
+                    if (!HasPersonal)
                     {
                         AchCategoriesAdd(AccountClass.Personal);
                     }
@@ -1365,13 +1365,13 @@ namespace Velsatro.Financial.Processing
                         Readers = "MSCH";
                         Prompt = "Please Tap, Insert or Swipe";
                     }
-                    ClassSaleRequestAdditionalData sdrq = new ClassSaleRequestAdditionalData();
-                    sdrq.mid = Merchant;
-                    sdrq.tid = CredentialsTerminalId;
-                    sdrq.bankId = CredentialsBankId;
-                    sdrq.cashBack = string.Empty;
-                    sdrq.transId = OrderId.ToString();
-                    sdrq.stin = string.Empty;
+                    ClassSaleRequestAdditionalData additionalData = new ClassSaleRequestAdditionalData();
+                    additionalData.mid = Merchant;
+                    additionalData.tid = CredentialsTerminalId;
+                    additionalData.bankId = CredentialsBankId;
+                    additionalData.cashBack = string.Empty;
+                    additionalData.transId = OrderId.ToString();
+                    additionalData.stin = string.Empty;
                     ClassSaleRequest jsr = new ClassSaleRequest();
                     jsr.Request = "EnableCardReader";
                     jsr.readers = Readers;
@@ -1386,7 +1386,7 @@ namespace Velsatro.Financial.Processing
                     jsr.M = "1";
                     jsr.D = "1";
                     jsr.A = "1";
-                    jsr.AdditionalData = sdrq;
+                    jsr.AdditionalData = additionalData;
                     SendMessage(FormatJson(JsonConvert.SerializeObject(jsr, Formatting.None)));
                 }
                 else
@@ -2424,13 +2424,13 @@ namespace Velsatro.Financial.Processing
                         Readers = "MSCH";
                         Prompt = "Please Tap, Insert or Swipe";
                     }
-                    ClassSaleRequestAdditionalData sdrq = new ClassSaleRequestAdditionalData();
-                    sdrq.mid = Merchant;
-                    sdrq.tid = CredentialsTerminalId;
-                    sdrq.bankId = CredentialsBankId;
-                    sdrq.cashBack = string.Empty;
-                    sdrq.transId = OrderId.ToString();
-                    sdrq.stin = string.Empty;
+                    ClassSaleRequestAdditionalData additionalData = new ClassSaleRequestAdditionalData();
+                    additionalData.mid = Merchant;
+                    additionalData.tid = CredentialsTerminalId;
+                    additionalData.bankId = CredentialsBankId;
+                    additionalData.cashBack = string.Empty;
+                    additionalData.transId = OrderId.ToString();
+                    additionalData.stin = string.Empty;
                     ClassSaleRequest jsr = new ClassSaleRequest();
                     jsr.Request = "EnableCardReader";
                     jsr.readers = Readers;
@@ -2445,7 +2445,7 @@ namespace Velsatro.Financial.Processing
                     jsr.M = "1";
                     jsr.D = "1";
                     jsr.A = "1";
-                    jsr.AdditionalData = sdrq;
+                    jsr.AdditionalData = additionalData;
                     SendMessage(FormatJson(JsonConvert.SerializeObject(jsr, Formatting.None)));
                 }
                 else

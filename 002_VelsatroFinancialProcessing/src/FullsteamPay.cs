@@ -856,7 +856,7 @@ namespace Velsatro.Financial.Processing
                     url = String.Empty;
                 }
 
-                String urlDebug = url;
+                String baseUrl = url;
 
                 switch (transactionType)
                 {
@@ -891,7 +891,7 @@ namespace Velsatro.Financial.Processing
 
                 // If the base URL is empty and no route was appended, the URL is unchanged and the
                 // request stops here without calling UnsetSecurity, unlike the JSON check above.
-                if (urlDebug == url)
+                if (baseUrl == url)
                 {
                     this.m_Response = ResponseType.Error;
                     this.m_sResponseText = "There was a problem determining the Post URL (Contract Northwind Support).";
