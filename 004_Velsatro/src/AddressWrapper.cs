@@ -145,12 +145,10 @@ namespace Velsatro
         /// </summary>
         public override bool IsEmpty()
         {
-            bool hasStrings = _core.AddressLine1 == string.Empty && _core.AddressLine2 == string.Empty && _core.Attn == string.Empty && _core.City == string.Empty && _core.Country == string.Empty && _core.Description == string.Empty && _core.PostalCode == string.Empty && _core.Region == string.Empty;
-            bool hasGuids = _core.AddressId == Guid.Empty && _core.EntityId == Guid.Empty;
+            bool stringsBlank = _core.AddressLine1 == string.Empty && _core.AddressLine2 == string.Empty && _core.Attn == string.Empty && _core.City == string.Empty && _core.Country == string.Empty && _core.Description == string.Empty && _core.PostalCode == string.Empty && _core.Region == string.Empty;
+            bool idsBlank = _core.AddressId == Guid.Empty && _core.EntityId == Guid.Empty;
 
-            // This is a logical AND of the two flags; despite their names both hold true when the
-            // fields are blank.
-            return hasStrings ? hasGuids : false;
+            return stringsBlank ? idsBlank : false;
         }
 
         /// <summary>
@@ -160,10 +158,10 @@ namespace Velsatro
         /// </summary>
         public static bool IsEmpty(_Address a)
         {
-            bool hasStrings = string.IsNullOrEmpty(string.Format("{0}{1}{2}{3}{4}{5}{6}{7}", a.AddressLine1, a.AddressLine2, a.Attn, a.City, a.Country, a.Description, a.PostalCode, a.Region)) && (a.Latitude + a.Longitude) == 0;
-            bool hasGuids = a.AddressId == Guid.Empty && a.EntityId == Guid.Empty;
+            bool stringsBlank = string.IsNullOrEmpty(string.Format("{0}{1}{2}{3}{4}{5}{6}{7}", a.AddressLine1, a.AddressLine2, a.Attn, a.City, a.Country, a.Description, a.PostalCode, a.Region)) && (a.Latitude + a.Longitude) == 0;
+            bool idsBlank = a.AddressId == Guid.Empty && a.EntityId == Guid.Empty;
 
-            return hasStrings ? hasGuids : false;
+            return stringsBlank ? idsBlank : false;
         }
 
         /// <summary>

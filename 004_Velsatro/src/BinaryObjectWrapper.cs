@@ -99,10 +99,10 @@ namespace Velsatro
         /// </summary>
         public override bool IsEmpty()
         {
-            bool hasContents = (_core.Content == null || _core.Content.Length == 0) && _core.Description == string.Empty;
-            bool hasGuids = _core.ObjectId == Guid.Empty && _core.OwnerId == Guid.Empty;
+            bool contentBlank = (_core.Content == null || _core.Content.Length == 0) && _core.Description == string.Empty;
+            bool idsBlank = _core.ObjectId == Guid.Empty && _core.OwnerId == Guid.Empty;
 
-            return hasContents ? hasGuids : false;
+            return contentBlank ? idsBlank : false;
         }
     }
 }

@@ -124,10 +124,10 @@ namespace Velsatro
         /// </summary>
         public override bool IsEmpty()
         {
-            bool hasStrings = _core.CreatedBy == string.Empty && _core.Title == string.Empty && _core.Message == string.Empty;
-            bool hasGuids = _core.CreatedById == Guid.Empty && _core.DisplayAt == Guid.Empty && _core.DisplayFor == Guid.Empty && _core.EventId == Guid.Empty;
+            bool stringsBlank = _core.CreatedBy == string.Empty && _core.Title == string.Empty && _core.Message == string.Empty;
+            bool idsBlank = _core.CreatedById == Guid.Empty && _core.DisplayAt == Guid.Empty && _core.DisplayFor == Guid.Empty && _core.EventId == Guid.Empty;
 
-            return hasStrings ? hasGuids : false;
+            return stringsBlank ? idsBlank : false;
         }
     }
 }

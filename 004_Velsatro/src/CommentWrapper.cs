@@ -110,10 +110,10 @@ namespace Velsatro
 
         public override bool IsEmpty()
         {
-            bool hasStrings = _core.Comment == string.Empty && _core.User == string.Empty;
-            bool hasGuids = _core.CommentId == Guid.Empty && _core.ContractId == Guid.Empty && _core.UserId == Guid.Empty;
+            bool stringsBlank = _core.Comment == string.Empty && _core.User == string.Empty;
+            bool idsBlank = _core.CommentId == Guid.Empty && _core.ContractId == Guid.Empty && _core.UserId == Guid.Empty;
 
-            return hasStrings ? hasGuids : false;
+            return stringsBlank ? idsBlank : false;
         }
     }
 }

@@ -71,10 +71,10 @@ namespace Velsatro
         {
             // Empty requires no pricing rows, an empty nested entity according to EntityWrapper,
             // and all three ids set to Guid.Empty.
-            bool hasSub = (_core.Pricing == null || _core.Pricing.Length == 0) && EntityWrapper.IsEmpty(_core.Entity);
-            bool hasGuids = _core.CompetitionId == Guid.Empty && _core.EntityId == Guid.Empty && _core.LocationId == Guid.Empty;
+            bool partsBlank = (_core.Pricing == null || _core.Pricing.Length == 0) && EntityWrapper.IsEmpty(_core.Entity);
+            bool idsBlank = _core.CompetitionId == Guid.Empty && _core.EntityId == Guid.Empty && _core.LocationId == Guid.Empty;
 
-            return hasSub ? hasGuids : false;
+            return partsBlank ? idsBlank : false;
         }
 
         /// <summary>
