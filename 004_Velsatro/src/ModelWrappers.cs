@@ -556,14 +556,14 @@ using System;
 		public override void SetDatesToLocality( bool universal, System.TimeZoneInfo tz_info, bool azure )
 		{
 			base.SetDatesToLocality( universal, tz_info, azure );
-			_Address[] collection;
+			_Address[] addresses;
 			
-			collection = _core.Addresses;
+			addresses = _core.Addresses;
 
 			// Null or empty collections are skipped, so a record without children causes no error.
-			if ( collection != null && collection.Length > 0 )
+			if ( addresses != null && addresses.Length > 0 )
 			{
-				foreach ( _Address item in collection )
+				foreach ( _Address item in addresses )
 				{
 					// The wrapper is built only to reach the adjustment; it changes the shared
 					// _Address instance in place.
@@ -571,13 +571,13 @@ using System;
 				}
 			}
 
-			_Entity[] collection2;
+			_Entity[] employers;
 			
-			collection2 = _core.Employer;
+			employers = _core.Employer;
 
-			if ( collection2 != null && collection2.Length > 0 )
+			if ( employers != null && employers.Length > 0 )
 			{
-				foreach ( _Entity item in collection2 )
+				foreach ( _Entity item in employers )
 				{
 					// Employer entities go through this same method, so their own addresses,
 					// employers and phones are adjusted too, recursively.
@@ -585,13 +585,13 @@ using System;
 				}
 			}
 
-			_PhoneNumber[] collection4;
+			_PhoneNumber[] phones;
 			
-			collection4 = _core.Phones;
+			phones = _core.Phones;
 
-			if ( collection4 != null && collection4.Length > 0 )
+			if ( phones != null && phones.Length > 0 )
 			{
-				foreach ( _PhoneNumber item in collection4 )
+				foreach ( _PhoneNumber item in phones )
 				{
 					new PhoneNumberWrapper(item).SetDatesToLocality( universal, tz_info, azure );
 				}
@@ -1206,13 +1206,13 @@ namespace Velsatro
 		public override void SetDatesToLocality( bool universal, System.TimeZoneInfo tz_info, bool azure )
 		{
 			base.SetDatesToLocality( universal, tz_info, azure );
-			_Feature[] collection;
+			_Feature[] features;
 			
-			collection = _core.Features;
+			features = _core.Features;
 
-			if ( collection != null && collection.Length > 0 )
+			if ( features != null && features.Length > 0 )
 			{
-				foreach ( _Feature item in collection )
+				foreach ( _Feature item in features )
 				{
 					new FeatureWrapper(item).SetDatesToLocality( universal, tz_info, azure );
 				}
