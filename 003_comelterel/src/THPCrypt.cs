@@ -5,23 +5,23 @@ namespace com.elterel
 {
     public class THPCrypt : java.lang.Object
     {
-        private static string bytesToHex(byte[] a)
+        private static string bytesToHex(byte[] bytes)
         {
-            if (a == null)
+            if (bytes == null)
             {
                 return null;
             }
-            int length = a.Length;
+            int length = bytes.Length;
             string hexString = "";
             for (int i = 0; i < length; i++)
             {
-                if (a[i] < 16)
+                if (bytes[i] < 16)
                 {
-                    hexString = hexString + "0" + java.lang.Integer.toHexString((int) a[i]);
+                    hexString = hexString + "0" + java.lang.Integer.toHexString(bytes[i]);
                 }
                 else
                 {
-                    hexString = hexString + java.lang.Integer.toHexString((int) a[i]);
+                    hexString = hexString + java.lang.Integer.toHexString(bytes[i]);
                 }
             }
             return hexString;
@@ -29,8 +29,7 @@ namespace com.elterel
 
         public static string asPaddedAtEndString(string inString, int toLength, char padChar)
         {
-            int num = (int) padChar;
-            string str = "";
+            string padding = "";
             if (inString == null)
             {
                 return "";
@@ -45,26 +44,26 @@ namespace com.elterel
             }
             for (int i = 0; i < toLength - inString.Length; i++)
             {
-                str = str + (char) num;
+                padding = padding + padChar;
             }
-            return inString + str;
+            return inString + padding;
         }
 
-        private static byte[] hexToBytes(string a)
+        private static byte[] hexToBytes(string hex)
         {
-            if (a == null)
+            if (hex == null)
             {
                 return null;
             }
-            if (a.Length < 2)
+            if (hex.Length < 2)
             {
                 return null;
             }
-            int count = a.Length / 2;
+            int count = hex.Length / 2;
             byte[] bytes = new byte[count];
             for (int index = 0; index < count; ++index)
             {
-                bytes[index] = (byte) java.lang.Integer.parseInt(a.Substring(index * 2, 2), 16);
+                bytes[index] = (byte) java.lang.Integer.parseInt(hex.Substring(index * 2, 2), 16);
             }
             return bytes;
         }
@@ -77,11 +76,9 @@ namespace com.elterel
                     new javax.crypto.spec.IvParameterSpec(java.lang.String.instancehelper_getBytes(domainKey));
                 javax.crypto.spec.SecretKeySpec secretKeySpec =
                     new javax.crypto.spec.SecretKeySpec(java.lang.String.instancehelper_getBytes(domainKey), "AES");
-                javax.crypto.Cipher instance = javax.crypto.Cipher.getInstance("AES/CBC/NoPadding");
-                instance.init(javax.crypto.Cipher.DECRYPT_MODE, (java.security.Key) secretKeySpec,
-                    (java.security.spec.AlgorithmParameterSpec) ivParameterSpec);
-                byte[] bytes = instance.doFinal(hexToBytes(encryptedData));
-                return java.lang.String.newhelper(bytes);
+                javax.crypto.Cipher cipher = javax.crypto.Cipher.getInstance("AES/CBC/NoPadding");
+                cipher.init(javax.crypto.Cipher.DECRYPT_MODE, secretKeySpec, ivParameterSpec);
+                return java.lang.String.newhelper(cipher.doFinal(hexToBytes(encryptedData)));
             }
             catch (Exception ex)
             {
@@ -104,11 +101,9 @@ namespace com.elterel
                     new javax.crypto.spec.IvParameterSpec(java.lang.String.instancehelper_getBytes(domainKey));
                 javax.crypto.spec.SecretKeySpec secretKeySpec =
                     new javax.crypto.spec.SecretKeySpec(java.lang.String.instancehelper_getBytes(domainKey), "AES");
-                javax.crypto.Cipher instance = javax.crypto.Cipher.getInstance("AES/CBC/NoPadding");
-                instance.init(javax.crypto.Cipher.ENCRYPT_MODE, (java.security.Key) secretKeySpec,
-                    (java.security.spec.AlgorithmParameterSpec) ivParameterSpec);
-                byte[] bytes = instance.doFinal(java.lang.String.instancehelper_getBytes(plainText));
-                return bytesToHex(bytes);
+                javax.crypto.Cipher cipher = javax.crypto.Cipher.getInstance("AES/CBC/NoPadding");
+                cipher.init(javax.crypto.Cipher.ENCRYPT_MODE, secretKeySpec, ivParameterSpec);
+                return bytesToHex(cipher.doFinal(java.lang.String.instancehelper_getBytes(plainText)));
             }
             catch (Exception ex)
             {
@@ -140,11 +135,9 @@ namespace com.elterel
                     new javax.crypto.spec.IvParameterSpec(java.lang.String.instancehelper_getBytes(domainKey));
                 javax.crypto.spec.SecretKeySpec secretKeySpec =
                     new javax.crypto.spec.SecretKeySpec(java.lang.String.instancehelper_getBytes(domainKey), "AES");
-                javax.crypto.Cipher instance = javax.crypto.Cipher.getInstance("AES/CBC/NoPadding");
-                instance.init(javax.crypto.Cipher.ENCRYPT_MODE, (java.security.Key) secretKeySpec,
-                    (java.security.spec.AlgorithmParameterSpec) ivParameterSpec);
-                byte[] bytes = instance.doFinal(java.lang.String.instancehelper_getBytes(manifest));
-                return bytesToHex(bytes);
+                javax.crypto.Cipher cipher = javax.crypto.Cipher.getInstance("AES/CBC/NoPadding");
+                cipher.init(javax.crypto.Cipher.ENCRYPT_MODE, secretKeySpec, ivParameterSpec);
+                return bytesToHex(cipher.doFinal(java.lang.String.instancehelper_getBytes(manifest)));
             }
             catch (Exception ex)
             {
