@@ -172,8 +172,7 @@ namespace Velsatro.Data {
         }
 
         private void SetDirAndFilePath(string pathString) {
-            string test = pathString;
-            if (test.Contains(Path.DirectorySeparatorChar.ToString())) {
+            if (pathString.Contains(Path.DirectorySeparatorChar.ToString())) {
                 //consider to be a real path
                 if (Path.HasExtension(pathString)) {
                     this.thisDataPath = Path.GetDirectoryName(pathString);
@@ -746,7 +745,7 @@ namespace Velsatro.Data {
             if (tbl.PrimaryKey.Length == 0) {
                 throw new DataException("Table must have a primary key defined.");
             }
-            DataRow returnRow;
+            DataRow existingRow;
             string sql = "";
             tbl = StripReplicationColumns(tbl);
             this.EnsureCompleteTableSchema(tbl);
@@ -763,14 +762,14 @@ namespace Velsatro.Data {
                     }
                     if (dataset.Tables.Count > 0) {
                         if (dataset.Tables[0].Rows.Count > 0) {
-                            returnRow = StripReplicationColumns(dataset.Tables[0].Rows[0]);
+                            existingRow = StripReplicationColumns(dataset.Tables[0].Rows[0]);
                         } else {
-                            returnRow = null;
+                            existingRow = null;
                         }
                     } else {
-                        returnRow = null;
+                        existingRow = null;
                     }
-                    if (returnRow == null) {
+                    if (existingRow == null) {
                         // Insert
                         this.thisCommand.CommandText = this.CreateInsertStatement(row);
                         this.thisCommand.ExecuteNonQuery();
@@ -781,7 +780,7 @@ namespace Velsatro.Data {
                     }
                     this.ClearCommandAndAdapter();
                     dataset.Tables.Clear();
-                    returnRow = null;
+                    existingRow = null;
                 }
             } catch (Exception ex) {
                 Console.WriteLine(ex.Message);
@@ -793,7 +792,7 @@ namespace Velsatro.Data {
         public void WriteData(DataTable tbl, bool insert_only) {
 
             DataSet dataset = new DataSet();
-            DataRow returnRow = null;
+            DataRow existingRow = null;
             if (tbl.PrimaryKey.Length == 0) {
                 throw new DataException("Table must have a primary key defined.");
             }
@@ -814,14 +813,14 @@ namespace Velsatro.Data {
                         }
                         if (dataset.Tables.Count > 0) {
                             if (dataset.Tables[0].Rows.Count > 0) {
-                                returnRow = StripReplicationColumns(dataset.Tables[0].Rows[0]);
+                                existingRow = StripReplicationColumns(dataset.Tables[0].Rows[0]);
                             } else {
-                                returnRow = null;
+                                existingRow = null;
                             }
                         } else {
-                            returnRow = null;
+                            existingRow = null;
                         }
-                        if (returnRow == null) {
+                        if (existingRow == null) {
                             // Insert
                             this.thisCommand.CommandText = this.CreateInsertStatement(row);
                             this.thisCommand.ExecuteNonQuery();
@@ -832,7 +831,7 @@ namespace Velsatro.Data {
                         }
                         this.ClearCommandAndAdapter();
                         dataset.Tables.Clear();
-                        returnRow = null;
+                        existingRow = null;
                     } else {
                         this.thisCommand.CommandText = this.CreateInsertStatement(row);
                         this.thisCommand.ExecuteNonQuery();
@@ -972,13 +971,13 @@ namespace Velsatro.Data {
             } finally {
                 this.thisConnection.Close();
             }
-            DataTable tbl2 = null;
+            DataTable schema = null;
             if (ds.Tables.Count > 0) {
-                tbl2 = ds.Tables[0];
-                tbl2.Clear();
+                schema = ds.Tables[0];
+                schema.Clear();
             }
             this.ClearCommandAndAdapter();
-            return tbl2;
+            return schema;
         }
 
         public DataTable GetSchema(string tablename) {
@@ -992,13 +991,13 @@ namespace Velsatro.Data {
             } finally {
                 this.thisConnection.Close();
             }
-            DataTable tbl2 = null;
+            DataTable schema = null;
             if (ds.Tables.Count > 0) {
-                tbl2 = ds.Tables[0];
-                tbl2.Clear();
+                schema = ds.Tables[0];
+                schema.Clear();
             }
             this.ClearCommandAndAdapter();
-            return tbl2;
+            return schema;
         }
 
         private void ClearCommandAndAdapter() {
