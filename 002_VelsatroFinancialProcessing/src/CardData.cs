@@ -258,7 +258,7 @@ namespace Velsatro.Financial.Processing
             // then resets everything, so a partial parse never stays behind.
             try
             {
-                if (TrackIII[0] == Convert.ToChar('|'))
+                if (TrackIII[0] == '|')
                 {
                     this._IsEncrypted = true;
                     string[] split = TrackIII.Split(Convert.ToChar("|"));

@@ -180,12 +180,12 @@ namespace Velsatro.Financial.Processing
             catch (Exception e)
             {
                 //If there is an error here set the response info.
-                m_sResponseText = e.Message.ToString();
+                m_sResponseText = e.Message;
                 while (e.InnerException != null)
                 {
                     m_sResponseText += "|";
                     e = e.InnerException;
-                    m_sResponseText += e.Message.ToString();
+                    m_sResponseText += e.Message;
                 }
                 m_Response = ResponseType.Error;
                 m_AvsResult = AvsResultType.Error;
@@ -358,7 +358,7 @@ namespace Velsatro.Financial.Processing
 
                         if (dv.Table.Columns.Contains("TransactionType"))
                         {
-                            switch (dv[0]["TransactionType"].ToString().ToString())
+                            switch (dv[0]["TransactionType"].ToString())
                             {
                                 case "AUTHORIZATION":
                                     ResponsePayment.TransactionResult.TransactionType = EmvInitiateResponseSchema.TransactionResultTransactionType.AUTHORIZATION;
@@ -1643,12 +1643,12 @@ namespace Velsatro.Financial.Processing
             catch (Exception e)
             {
                 Log(e.ToString());
-                m_sResponseText = e.Message.ToString();
+                m_sResponseText = e.Message;
                 while (e.InnerException != null)
                 {
                     m_sResponseText += "|";
                     e = e.InnerException;
-                    m_sResponseText += e.Message.ToString();
+                    m_sResponseText += e.Message;
                 }
                 m_Response = ResponseType.Error;
                 m_AvsResult = AvsResultType.Error;
@@ -3034,11 +3034,11 @@ namespace Velsatro.Financial.Processing
 
                 foreach (char c in QueryString)
                 {
-                    if (c == Convert.ToChar('&') || c == Convert.ToChar('='))
+                    if (c == '&' || c == '=')
                     {
                         prevChar = c;
 
-                        if (c == Convert.ToChar('&') && !string.IsNullOrEmpty(name) && !string.IsNullOrEmpty(value))
+                        if (c == '&' && !string.IsNullOrEmpty(name) && !string.IsNullOrEmpty(value))
                         {
                             switch (name)
                             {

@@ -1595,7 +1595,7 @@ namespace Velsatro.Financial.Processing
                         Velsatro.Financial.Processing.FirstAmericanService.VoidInput VoidInput = new Velsatro.Financial.Processing.FirstAmericanService.VoidInput();
                         VoidInput.merchantKey = CredentialsGatewayId.ToString();
                         VoidInput.processorId = CredentialsProcessorId;
-                        VoidInput.refNumber = TransId.ToString();
+                        VoidInput.refNumber = TransId;
                         SetSecurity();
                         Velsatro.Financial.Processing.FirstAmericanService.VoidResult Result = Client.PerformVoid(VoidInput);
                         UnsetSecurity();

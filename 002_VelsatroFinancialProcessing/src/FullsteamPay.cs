@@ -275,7 +275,7 @@ namespace Velsatro.Financial.Processing
                             // The gateway's numeric payment method is cast straight to
                             // CardTypeFsp; codes other than the four card brands, including 0 and
                             // the checking or savings codes, map to CardType.Unknown.
-                            this.m_creditCard.CardTypeFromDevice = this.GetCardType((CardTypeFsp)Convert.ToInt32((object)response.AccountDetails.PaymentMethod));
+                            this.m_creditCard.CardTypeFromDevice = this.GetCardType((CardTypeFsp)Convert.ToInt32(response.AccountDetails.PaymentMethod));
                             // Each approval appends to ReceiptInfo rather than replacing it, so
                             // reusing the same m_creditCard adds the EMV lines again.
                             this.m_creditCard.ReceiptInfo = this.m_creditCard.ReceiptInfo 
@@ -473,7 +473,7 @@ namespace Velsatro.Financial.Processing
                 //2 - Refund -- Issues funds back to the Payment Account used in the original transaction.
                 request.ReversalIntent = 1;
                 //RequestId is only used if there is a new request that is made with the same information where the terminal may interpret the request as a duplicate.  This could be omitted, but Fullsteam recommends it.
-                request.RequestId = this.TransId.ToString(); 
+                request.RequestId = this.TransId; 
                 //TotalAmountToReverse is not required, and both fields don't need to be null, but if the 'TotalAmountToReverse' isn't included it is assumed to be the full amount.
                 request.TotalAmountToReverse = this.Amount;          
                 //Convert to JSON transmission.
@@ -945,8 +945,7 @@ namespace Velsatro.Financial.Processing
                 // catch below logs the error without setting m_Response.
                 using (StreamReader streamReader = new StreamReader(((HttpWebResponse)httpWebRequest.GetResponse()).GetResponseStream()))
                 {
-                    String result = streamReader.ReadToEnd();
-                    this.Response_Json = result.ToString();
+                    this.Response_Json = streamReader.ReadToEnd();
                     if (!String.IsNullOrWhiteSpace(this.Response_Json))
                     {
                         this.Log(Environment.NewLine + this.Response_Json);
