@@ -78,7 +78,7 @@ namespace Merchant
         /// The name is fixed when the instance is built, from a two-digit year then month. An
         /// instance kept past a month end keeps appending to the earlier month's file.
         /// </summary>
-        String strlogFile = "BrilaVanLog" + Convert.ToString(DateTime.Now.ToString("yyMM")) + ".txt";
+        String strlogFile = "BrilaVanLog" + DateTime.Now.ToString("yyMM") + ".txt";
 
         public Merchant()
         {

@@ -1667,22 +1667,22 @@ namespace Renvitix
 			sb.Append(HttpUtility.UrlEncode(getIndustry(), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("charge_total_incl_restaurant=");
-			sb.Append(HttpUtility.UrlEncode(getChargeTotalIncludesRestaurant().ToString(), encoding8859));
+			sb.Append(HttpUtility.UrlEncode(getChargeTotalIncludesRestaurant(), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("charge_total_incl_giftshop=");
-			sb.Append(HttpUtility.UrlEncode(getChargeTotalIncludesGiftshop().ToString(), encoding8859));
+			sb.Append(HttpUtility.UrlEncode(getChargeTotalIncludesGiftshop(), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("charge_total_incl_minibar=");
-			sb.Append(HttpUtility.UrlEncode(getChargeTotalIncludesMinibar().ToString(), encoding8859));
+			sb.Append(HttpUtility.UrlEncode(getChargeTotalIncludesMinibar(), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("charge_total_incl_phone=");
-			sb.Append(HttpUtility.UrlEncode(getChargeTotalIncludesPhone().ToString(), encoding8859));
+			sb.Append(HttpUtility.UrlEncode(getChargeTotalIncludesPhone(), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("charge_total_incl_laundry=");
-			sb.Append(HttpUtility.UrlEncode(getChargeTotalIncludesLaundry().ToString(), encoding8859));
+			sb.Append(HttpUtility.UrlEncode(getChargeTotalIncludesLaundry(), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("charge_total_incl_other=");
-			sb.Append(HttpUtility.UrlEncode(getChargeTotalIncludesOther().ToString(), encoding8859));
+			sb.Append(HttpUtility.UrlEncode(getChargeTotalIncludesOther(), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("service_rate=");
 			sb.Append(HttpUtility.UrlEncode(getServiceRate().ToString(CultureInfo.InvariantCulture), encoding8859));
@@ -1738,7 +1738,7 @@ namespace Renvitix
 			}
 			sb.Append(paramSeparator);
 			sb.Append("service_no_show=");
-			sb.Append(HttpUtility.UrlEncode(getServiceNoShow().ToString(), encoding8859));
+			sb.Append(HttpUtility.UrlEncode(getServiceNoShow(), encoding8859));
 			sb.Append(paramSeparator);
 			sb.Append("magnetic_signature=");
 			sb.Append(HttpUtility.UrlEncode(getMagneticSignature(), encoding8859));

@@ -68,135 +68,135 @@ namespace Renvitix {
 
 			// Each value is cast straight to string, so a non-string value under any of these keys
 			// throws InvalidCastException out of the constructor rather than being skipped.
-			element = (string)hashin[(object)"capture_reference_id"];
+			element = (string)hashin["capture_reference_id"];
 			if(element != null)
 				setReferenceId(element);
 
-			element = (string)hashin[(object)"order_id"];
+			element = (string)hashin["order_id"];
 			if(element != null)
 				setOrderId(element);
 
-			element = (string)hashin[(object)"iso_code"];
+			element = (string)hashin["iso_code"];
 			if(element != null)
 				setIsoCode(element);
 
-			element = (string)hashin[(object)"bank_approval_code"];
+			element = (string)hashin["bank_approval_code"];
 			if(element != null)
 				setBankApprovalCode(element);
 
-			element = (string)hashin[(object)"bank_transaction_id"];
+			element = (string)hashin["bank_transaction_id"];
 			if(element != null)
 				setBankTransactionId(element);
 
-			element = (string)hashin[(object)"batch_id"];
+			element = (string)hashin["batch_id"];
 			if(element != null)
 				setBatchId(element);
 
-			element = (string)hashin[(object)"credit_card_verification_response"];
+			element = (string)hashin["credit_card_verification_response"];
 			if(element != null)
 				setCreditCardVerificationResponse(element);
 
-			element = (string)hashin[(object)"avs_code"];
+			element = (string)hashin["avs_code"];
 			if(element != null)
 				setAvsCode(element);
 
-			element = (string)hashin[(object)"state"];
+			element = (string)hashin["state"];
 			if(element != null)
 				setState(element);
 
-			element = (string)hashin[(object)"authorized_amount"];
+			element = (string)hashin["authorized_amount"];
 			if(element != null)
 				setAuthorizedAmount(element);
 
-			element = (string)hashin[(object)"original_authorized_amount"];
+			element = (string)hashin["original_authorized_amount"];
 			if(element != null)
 				setOriginalAuthorizedAmount(element);
 
-			element = (string)hashin[(object)"captured_amount"];
+			element = (string)hashin["captured_amount"];
 			if(element != null)
 				setCapturedAmount(element);
 
-			element = (string)hashin[(object)"credited_amount"];
+			element = (string)hashin["credited_amount"];
 			if(element != null)
 				setCreditedAmount(element);
 
-			element = (string)hashin[(object)"time_stamp_created"];
+			element = (string)hashin["time_stamp_created"];
 			if(element != null)
 				setTimeStampCreated(element);
 
-			element = (string)hashin[(object)"payer_identifier"];
+			element = (string)hashin["payer_identifier"];
 			if(element != null)
 				setPayerIdentifier(element);
 
-			element = (string)hashin[(object)"remaining_balance"];
+			element = (string)hashin["remaining_balance"];
 			if(element != null)
 				setRemainingBalance(element);
 
-			element = (string)hashin[(object)"span"];
+			element = (string)hashin["span"];
 			if(element != null)
 				setSpan(element);
 
-			element = (string)hashin[(object)"expire_year"];
+			element = (string)hashin["expire_year"];
 			if(element != null)
 				setExpireYear(element);
 
-			element = (string)hashin[(object)"expire_month"];
+			element = (string)hashin["expire_month"];
 			if(element != null)
 				setExpireMonth(element);
 
-			element = (string)hashin[(object)"emv_data"];
+			element = (string)hashin["emv_data"];
 			if(element != null)
 				setEmvData(element);
 
-			element = (string)hashin[(object)"system_trace_number"];
+			element = (string)hashin["system_trace_number"];
 			if(element != null)
 				setSystemTraceNumber(element);
 
-			element = (string)hashin[(object)"retrieval_reference_number"];
+			element = (string)hashin["retrieval_reference_number"];
 			if(element != null)
 				setRetrievalReferenceNumber(element);
 
-			element = (string)hashin[(object)"bank_response_code"];
+			element = (string)hashin["bank_response_code"];
 			if(element != null)
 				setBankResponseCode(element);
 
-				element = (string)hashin[(object)"bin"];
+				element = (string)hashin["bin"];
 				if(element != null)
 					setBin(element);
 
-				element = (string)hashin[(object)"apply_discount"];
+				element = (string)hashin["apply_discount"];
 				if(element != null)
 					setApplyDiscount(element);
 
-				element = (string)hashin[(object)"discount_amount"];
+				element = (string)hashin["discount_amount"];
 				if(element != null)
 					setDiscountAmount(element);
 
-				element = (string)hashin[(object)"discount_summary"];
+				element = (string)hashin["discount_summary"];
 				if(element != null)
 					setDiscountSummary(element);
 
-				element = (string)hashin[(object)"discount_description"];
+				element = (string)hashin["discount_description"];
 				if(element != null)
 					setDiscountDescription(element);
 
-				element = (string)hashin[(object)"discount_label"];
+				element = (string)hashin["discount_label"];
 				if(element != null)
 					setDiscountLabel(element);
 
-				element = (string)hashin[(object)"discount_type"];
+				element = (string)hashin["discount_type"];
 				if(element != null)
 					setDiscountType(element);
 
-				element = (string)hashin[(object)"publisher_name"];
+				element = (string)hashin["publisher_name"];
 				if(element != null)
 					setPublisherName(element);
 
-				element = (string)hashin[(object)"publisher_label"];
+				element = (string)hashin["publisher_label"];
 				if(element != null)
 					setPublisherLabel(element);
 
-				element = (string)hashin[(object)"card_brand"];
+				element = (string)hashin["card_brand"];
 				if(element != null)
 					setCardBrand(element);
 
@@ -204,15 +204,15 @@ namespace Renvitix {
 			// Int32 range such as "2147483648", is rethrown as a protocol error with code 9, so a
 			// partly built response is never returned.
 			try {
-				if((string)hashin[(object)"mpd_response_code"] != null) {
-					setMpdResponseCode(Convert.ToInt32((string)hashin[(object)"mpd_response_code"]));
+				if((string)hashin["mpd_response_code"] != null) {
+					setMpdResponseCode(Convert.ToInt32((string)hashin["mpd_response_code"]));
 				}
 			}
 			catch(Exception) {
 				throw new TransactionProtocolException("Invalid response field: mpd response code invalid.", 9); 
 			}
 
-			element = (string)hashin[(object)"mpd_response_code_text"];
+			element = (string)hashin["mpd_response_code_text"];
 			if(element != null)
 				setMpdResponseCodeText(element);
 
@@ -224,20 +224,20 @@ namespace Renvitix {
 				// order follows the machine's locale. The kind is Unspecified, which ToLocalTime
 				// treats as UTC.
 				mpdManageBaseDate = Convert.ToDateTime("01/01/1970 00:00:00");
-				mpdManageUntilDate = mpdManageBaseDate.AddMilliseconds(Convert.ToDouble((string)hashin[(object)"manage_until"]));
+				mpdManageUntilDate = mpdManageBaseDate.AddMilliseconds(Convert.ToDouble((string)hashin["manage_until"]));
 				setManageUntil(mpdManageUntilDate.ToLocalTime());
 			}
 			catch(InvalidCastException) {
 				throw new TransactionProtocolException("Invalid response field: manage until.", 9);
 			}
 
-			element = (string)hashin[(object)"requested_amount"];
+			element = (string)hashin["requested_amount"];
 			if(element != null)
 				setRequestedAmount(element);
 
 			// The nested response is built only when authentication_response_code is present. It
 			// reads its own keys from the same table, using the "authentication_" prefix.
-			element = (string)hashin[(object)"authentication_response_code"];
+			element = (string)hashin["authentication_response_code"];
 			if(element != null)
 				setPayerAuthenticationResponse(new PayerAuthenticationResponse(hashin, "authentication_"));
 		}
