@@ -157,25 +157,25 @@ namespace Velsatro.Financial.Processing
                 // unlisted code count as Declined.
                 switch (res.getResponseCode())
                 {
-                    case 1:
+                    case Renvitix.ResponseCodes.SUCCESSFUL_TRANSACTION:
                         m_Response = ResponseType.Approved;
                         break;
-                    case 2:
-                    case 3:
-                    case 4:
-                    case 5:
-                    case 6:
-                    case 7:
-                    case 8:
-                    case 9:
-                    case 10:
+                    case Renvitix.ResponseCodes.MISSING_REQUIRED_REQUEST_FIELD:
+                    case Renvitix.ResponseCodes.INVALID_REQUEST_FIELD:
+                    case Renvitix.ResponseCodes.ILLEGAL_TRANSACTION_REQUEST:
+                    case Renvitix.ResponseCodes.TRANSACTION_SERVER_ERROR:
+                    case Renvitix.ResponseCodes.TRANSACTION_NOT_POSSIBLE:
+                    case Renvitix.ResponseCodes.INVALID_VERSION:
+                    case Renvitix.ResponseCodes.MISSING_REQUIRED_RESPONSE_FIELD:
+                    case Renvitix.ResponseCodes.INVALID_RESPONSE_FIELD:
+                    case Renvitix.ResponseCodes.TRANSACTION_CLIENT_ERROR:
                         m_Response = ResponseType.Error;
                         break;
                     case 100:
                         m_Response = ResponseType.Declined;
                         break;
-                    case 101:
-                    case 102:
+                    case Renvitix.ResponseCodes.ACQUIRER_GATEWAY_ERROR:
+                    case Renvitix.ResponseCodes.PAYMENT_ENGINE_ERROR:
                         m_Response = ResponseType.Error;
                         break;
                     default:
@@ -276,7 +276,7 @@ namespace Velsatro.Financial.Processing
 
                 // This follows the same post-query rules as the credit path: only a deposited
                 // payment goes on to the normal mapping.
-                if (res.getResponseCode() == 1)
+                if (res.getResponseCode() == Renvitix.ResponseCodes.SUCCESSFUL_TRANSACTION)
                 {
                     if (res.getState() == "payment_deposited")
                     {
@@ -306,25 +306,25 @@ namespace Velsatro.Financial.Processing
             {
                 switch (res.getResponseCode())
                 {
-                    case 1:
+                    case Renvitix.ResponseCodes.SUCCESSFUL_TRANSACTION:
                         m_Response = ResponseType.Approved;
                         break;
-                    case 2:
-                    case 3:
-                    case 4:
-                    case 5:
-                    case 6:
-                    case 7:
-                    case 8:
-                    case 9:
-                    case 10:
+                    case Renvitix.ResponseCodes.MISSING_REQUIRED_REQUEST_FIELD:
+                    case Renvitix.ResponseCodes.INVALID_REQUEST_FIELD:
+                    case Renvitix.ResponseCodes.ILLEGAL_TRANSACTION_REQUEST:
+                    case Renvitix.ResponseCodes.TRANSACTION_SERVER_ERROR:
+                    case Renvitix.ResponseCodes.TRANSACTION_NOT_POSSIBLE:
+                    case Renvitix.ResponseCodes.INVALID_VERSION:
+                    case Renvitix.ResponseCodes.MISSING_REQUIRED_RESPONSE_FIELD:
+                    case Renvitix.ResponseCodes.INVALID_RESPONSE_FIELD:
+                    case Renvitix.ResponseCodes.TRANSACTION_CLIENT_ERROR:
                         m_Response = ResponseType.Error;
                         break;
-                    case 100:
+                    case Renvitix.ResponseCodes.DEBIT_CARD_DECLINED:
                         m_Response = ResponseType.Declined;
                         break;
-                    case 101:
-                    case 102:
+                    case Renvitix.ResponseCodes.ACQUIRER_GATEWAY_ERROR:
+                    case Renvitix.ResponseCodes.PAYMENT_ENGINE_ERROR:
                         m_Response = ResponseType.Error;
                         break;
                 }
@@ -512,7 +512,7 @@ namespace Velsatro.Financial.Processing
                 // After a recovery query, only response code 1 with state "payment_deposited"
                 // falls through to the normal mapping below. A "payment_declined" state gives
                 // Declined, and any other state or code gives Error.
-                if (res.getResponseCode() == 1)
+                if (res.getResponseCode() == Renvitix.ResponseCodes.SUCCESSFUL_TRANSACTION)
                 {
                     if (res.getState() == "payment_deposited") { }
                     else if (res.getState() == "payment_declined")
@@ -543,25 +543,25 @@ namespace Velsatro.Financial.Processing
                 // ACH mapping instead treats unlisted codes as Declined.
                 switch (res.getResponseCode())
                 {
-                    case 1:
+                    case Renvitix.ResponseCodes.SUCCESSFUL_TRANSACTION:
                         m_Response = ResponseType.Approved;
                         break;
-                    case 2:
-                    case 3:
-                    case 4:
-                    case 5:
-                    case 6:
-                    case 7:
-                    case 8:
-                    case 9:
-                    case 10:
+                    case Renvitix.ResponseCodes.MISSING_REQUIRED_REQUEST_FIELD:
+                    case Renvitix.ResponseCodes.INVALID_REQUEST_FIELD:
+                    case Renvitix.ResponseCodes.ILLEGAL_TRANSACTION_REQUEST:
+                    case Renvitix.ResponseCodes.TRANSACTION_SERVER_ERROR:
+                    case Renvitix.ResponseCodes.TRANSACTION_NOT_POSSIBLE:
+                    case Renvitix.ResponseCodes.INVALID_VERSION:
+                    case Renvitix.ResponseCodes.MISSING_REQUIRED_RESPONSE_FIELD:
+                    case Renvitix.ResponseCodes.INVALID_RESPONSE_FIELD:
+                    case Renvitix.ResponseCodes.TRANSACTION_CLIENT_ERROR:
                         m_Response = ResponseType.Error;
                         break;
-                    case 100:
+                    case Renvitix.ResponseCodes.CREDIT_CARD_DECLINED:
                         m_Response = ResponseType.Declined;
                         break;
-                    case 101:
-                    case 102:
+                    case Renvitix.ResponseCodes.ACQUIRER_GATEWAY_ERROR:
+                    case Renvitix.ResponseCodes.PAYMENT_ENGINE_ERROR:
                         m_Response = ResponseType.Error;
                         break;
                 }
@@ -790,7 +790,7 @@ namespace Velsatro.Financial.Processing
 
                 logCCRequest(req, res, null);
 
-                if (res.getResponseCode() == 1)
+                if (res.getResponseCode() == Renvitix.ResponseCodes.SUCCESSFUL_TRANSACTION)
                 {
                     if (res.getState() == "payment_deposited") { }
                     else if (res.getState() == "payment_declined")
@@ -819,25 +819,25 @@ namespace Velsatro.Financial.Processing
             {
                 switch (res.getResponseCode())
                 {
-                    case 1:
+                    case Renvitix.ResponseCodes.SUCCESSFUL_TRANSACTION:
                         m_Response = ResponseType.Approved;
                         break;
-                    case 2:
-                    case 3:
-                    case 4:
-                    case 5:
-                    case 6:
-                    case 7:
-                    case 8:
-                    case 9:
-                    case 10:
+                    case Renvitix.ResponseCodes.MISSING_REQUIRED_REQUEST_FIELD:
+                    case Renvitix.ResponseCodes.INVALID_REQUEST_FIELD:
+                    case Renvitix.ResponseCodes.ILLEGAL_TRANSACTION_REQUEST:
+                    case Renvitix.ResponseCodes.TRANSACTION_SERVER_ERROR:
+                    case Renvitix.ResponseCodes.TRANSACTION_NOT_POSSIBLE:
+                    case Renvitix.ResponseCodes.INVALID_VERSION:
+                    case Renvitix.ResponseCodes.MISSING_REQUIRED_RESPONSE_FIELD:
+                    case Renvitix.ResponseCodes.INVALID_RESPONSE_FIELD:
+                    case Renvitix.ResponseCodes.TRANSACTION_CLIENT_ERROR:
                         m_Response = ResponseType.Error;
                         break;
-                    case 100:
+                    case Renvitix.ResponseCodes.CREDIT_CARD_DECLINED:
                         m_Response = ResponseType.Declined;
                         break;
-                    case 101:
-                    case 102:
+                    case Renvitix.ResponseCodes.ACQUIRER_GATEWAY_ERROR:
+                    case Renvitix.ResponseCodes.PAYMENT_ENGINE_ERROR:
                         m_Response = ResponseType.Error;
                         break;
                 }
@@ -850,7 +850,7 @@ namespace Velsatro.Financial.Processing
                     req.setChargeType(Renvitix.CreditCardRequest.QUERY_PAYMENT);
                     Renvitix.CreditCardResponse queryRes =
                         (Renvitix.CreditCardResponse)Renvitix.TransactionClient.doTransaction(req, Merchant);
-                    if (queryRes.getResponseCode() == 1 && queryRes.getState() == "payment_approved")
+                    if (queryRes.getResponseCode() == Renvitix.ResponseCodes.SUCCESSFUL_TRANSACTION && queryRes.getState() == "payment_approved")
                     {
                         req.setChargeType(Renvitix.CreditCardRequest.VOID);
                         res = (Renvitix.CreditCardResponse)Renvitix.TransactionClient.doTransaction(req, Merchant);
@@ -935,7 +935,7 @@ namespace Velsatro.Financial.Processing
 
                 // res is only assigned by the call that just threw, so it is still null here and
                 // this branch always ends as Error.
-                if (res != null && res.getResponseCode() == 1)
+                if (res != null && res.getResponseCode() == Renvitix.ResponseCodes.SUCCESSFUL_TRANSACTION)
                 {
                     if (res.getState() == "payment_deposited") { }
                     else if (res.getState() == "payment_declined")
@@ -964,25 +964,25 @@ namespace Velsatro.Financial.Processing
             {
                 switch (res.getResponseCode())
                 {
-                    case 1:
+                    case Renvitix.ResponseCodes.SUCCESSFUL_TRANSACTION:
                         m_Response = ResponseType.Approved;
                         break;
-                    case 2:
-                    case 3:
-                    case 4:
-                    case 5:
-                    case 6:
-                    case 7:
-                    case 8:
-                    case 9:
-                    case 10:
+                    case Renvitix.ResponseCodes.MISSING_REQUIRED_REQUEST_FIELD:
+                    case Renvitix.ResponseCodes.INVALID_REQUEST_FIELD:
+                    case Renvitix.ResponseCodes.ILLEGAL_TRANSACTION_REQUEST:
+                    case Renvitix.ResponseCodes.TRANSACTION_SERVER_ERROR:
+                    case Renvitix.ResponseCodes.TRANSACTION_NOT_POSSIBLE:
+                    case Renvitix.ResponseCodes.INVALID_VERSION:
+                    case Renvitix.ResponseCodes.MISSING_REQUIRED_RESPONSE_FIELD:
+                    case Renvitix.ResponseCodes.INVALID_RESPONSE_FIELD:
+                    case Renvitix.ResponseCodes.TRANSACTION_CLIENT_ERROR:
                         m_Response = ResponseType.Error;
                         break;
-                    case 100:
+                    case Renvitix.ResponseCodes.CREDIT_CARD_DECLINED:
                         m_Response = ResponseType.Declined;
                         break;
-                    case 101:
-                    case 102:
+                    case Renvitix.ResponseCodes.ACQUIRER_GATEWAY_ERROR:
+                    case Renvitix.ResponseCodes.PAYMENT_ENGINE_ERROR:
                         m_Response = ResponseType.Error;
                         break;
                 }
@@ -995,7 +995,7 @@ namespace Velsatro.Financial.Processing
                     req.setChargeType(Renvitix.CreditCardRequest.QUERY_PAYMENT);
                     Renvitix.CreditCardResponse queryRes =
                         (Renvitix.CreditCardResponse)Renvitix.TransactionClient.doTransaction(req, Merchant);
-                    if (queryRes.getResponseCode() == 1 && queryRes.getState() == "payment_approved")
+                    if (queryRes.getResponseCode() == Renvitix.ResponseCodes.SUCCESSFUL_TRANSACTION && queryRes.getState() == "payment_approved")
                     {
                         req.setChargeType(Renvitix.CreditCardRequest.VOID);
                         res = (Renvitix.CreditCardResponse)Renvitix.TransactionClient.doTransaction(req, Merchant);

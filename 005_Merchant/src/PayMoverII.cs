@@ -142,25 +142,25 @@ namespace Merchant
 				// count as declined.
 				switch (achResponse.getResponseCode())
 				{
-					case 1:
+					case ResponseCodes.SUCCESSFUL_TRANSACTION:
 						m_Response = ResponseType.Approved;
 						break;
-					case 2:
-					case 3:
-					case 4:
-					case 5:
-					case 6:
-					case 7:
-					case 8:
-					case 9:
-					case 10:
+					case ResponseCodes.MISSING_REQUIRED_REQUEST_FIELD:
+					case ResponseCodes.INVALID_REQUEST_FIELD:
+					case ResponseCodes.ILLEGAL_TRANSACTION_REQUEST:
+					case ResponseCodes.TRANSACTION_SERVER_ERROR:
+					case ResponseCodes.TRANSACTION_NOT_POSSIBLE:
+					case ResponseCodes.INVALID_VERSION:
+					case ResponseCodes.MISSING_REQUIRED_RESPONSE_FIELD:
+					case ResponseCodes.INVALID_RESPONSE_FIELD:
+					case ResponseCodes.TRANSACTION_CLIENT_ERROR:
 						m_Response = ResponseType.Error;
 						break;
 					case 100:
 						m_Response = ResponseType.Declined;
 						break;
-					case 101:
-					case 102:
+					case ResponseCodes.ACQUIRER_GATEWAY_ERROR:
+					case ResponseCodes.PAYMENT_ENGINE_ERROR:
 						m_Response = ResponseType.Error;
 						break;
 					default:
@@ -292,7 +292,7 @@ namespace Merchant
                 // Only a deposited payment goes on to the common handling below, which logs the
                 // response again and reads the approval, CVV and AVS results. A declined payment
                 // or any other state returns here.
-                if (funcResponseCode == 1)
+                if (funcResponseCode == ResponseCodes.SUCCESSFUL_TRANSACTION)
                 {
                     if (ccResponse.getState() == "payment_deposited")
                     {
@@ -328,25 +328,25 @@ namespace Merchant
                 // m_Response as it was, which is Pending on a fresh instance.
                 switch (ccResponse.getResponseCode())
                 {
-                    case 1:
+                    case ResponseCodes.SUCCESSFUL_TRANSACTION:
                         m_Response = ResponseType.Approved;
                         break;
-                    case 2:
-                    case 3:
-                    case 4:
-                    case 5:
-                    case 6:
-                    case 7:
-                    case 8:
-                    case 9:
-                    case 10:
+                    case ResponseCodes.MISSING_REQUIRED_REQUEST_FIELD:
+                    case ResponseCodes.INVALID_REQUEST_FIELD:
+                    case ResponseCodes.ILLEGAL_TRANSACTION_REQUEST:
+                    case ResponseCodes.TRANSACTION_SERVER_ERROR:
+                    case ResponseCodes.TRANSACTION_NOT_POSSIBLE:
+                    case ResponseCodes.INVALID_VERSION:
+                    case ResponseCodes.MISSING_REQUIRED_RESPONSE_FIELD:
+                    case ResponseCodes.INVALID_RESPONSE_FIELD:
+                    case ResponseCodes.TRANSACTION_CLIENT_ERROR:
                         m_Response = ResponseType.Error;
                         break;
-                    case 100:
+                    case ResponseCodes.CREDIT_CARD_DECLINED:
                         m_Response = ResponseType.Declined;
                         break;
-                    case 101:
-                    case 102:
+                    case ResponseCodes.ACQUIRER_GATEWAY_ERROR:
+                    case ResponseCodes.PAYMENT_ENGINE_ERROR:
                         m_Response = ResponseType.Error;
                         break;
                 }
