@@ -84,7 +84,7 @@ namespace Renvitix
 			// Equals here is ordinal and case-sensitive, so "settle" is rejected, and a null
 			// action fails both checks and throws rather than clearing the field.
 			if (!SETTLE_ACTION.Equals(action) && !TOTALS_ACTION.Equals(action))
-				throw new TransactionProtocolException("Invalid request field: action is not one of the specified actions.", 3);
+				throw new TransactionProtocolException("Invalid request field: action is not one of the specified actions.", ResponseCodes.INVALID_REQUEST_FIELD);
 			m_action = action;
 		}
 		

@@ -112,7 +112,7 @@ public class AchBatchResponse: TransactionResponse
 	{   
 		// Codes 5 and 7 carry no batch details, so the batch fields keep their empty-string
 		// defaults.
-		if (getResponseCode() == 5 || getResponseCode() == 7)
+		if (getResponseCode() == Response.RESPONSE_CODE_COMMUNICATIONS_ERROR || getResponseCode() == Response.RESPONSE_CODE_TRANSACTION_NOT_APPROVED)
 			return;
 
 		// Batch keys are read without a prefix, matching the base constructor called with no

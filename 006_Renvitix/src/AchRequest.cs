@@ -351,7 +351,7 @@ namespace Renvitix
 		{
 			if (chargeType == null || chargeType.Equals(""))
 			{
-				throw new TransactionProtocolException("Invalid request field: charge type.", 3);
+				throw new TransactionProtocolException("Invalid request field: charge type.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			// Interning returns a pooled string equal in content to the argument. The validity
 			// test below does not depend on it, because string comparison in C# is by value.
@@ -360,7 +360,7 @@ namespace Renvitix
 			// even though "SALE" is accepted.
 			if (chargeType != SALE && chargeType != CREDIT && chargeType != DEBIT && chargeType != VOID && chargeType != QUERY && chargeType != DELETE_CUSTOMER)
 			{
-				throw new TransactionProtocolException("Invalid request field: charge type is not one of the specified charge types.", 3);
+				throw new TransactionProtocolException("Invalid request field: charge type is not one of the specified charge types.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			this.chargeType = chargeType;
 		}
@@ -374,11 +374,11 @@ namespace Renvitix
 			// it as an empty value.
 			if (chargeTotal < 0.01)
 			{
-				throw new TransactionProtocolException("Invalid request field: charge total cannot be negative or zero.", 3);
+				throw new TransactionProtocolException("Invalid request field: charge total cannot be negative or zero.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			if (chargeTotal > 999999.99)
 			{
-				throw new TransactionProtocolException("Invalid request field: charge total.", 3);
+				throw new TransactionProtocolException("Invalid request field: charge total.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			this.chargeTotal = chargeTotal;
 		}
@@ -406,7 +406,7 @@ namespace Renvitix
 				}
 				catch (System.FormatException)
 				{
-					throw new TransactionProtocolException("Invalid request field: charge total must be a numeric value.", 3);
+					throw new TransactionProtocolException("Invalid request field: charge total must be a numeric value.", ResponseCodes.INVALID_REQUEST_FIELD);
 				}
 			}
 		}
@@ -494,7 +494,7 @@ namespace Renvitix
 			}
 			else
 			{
-				throw new TransactionProtocolException("Invalid request field: country code (for billing address) is not one of the specified country codes.", 3);
+				throw new TransactionProtocolException("Invalid request field: country code (for billing address) is not one of the specified country codes.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 		}
 
@@ -662,7 +662,7 @@ namespace Renvitix
 			}
 			else
 			{
-				throw new TransactionProtocolException("Invalid request field: country code (for shipping address) is not one of the specified country codes.", 3);
+				throw new TransactionProtocolException("Invalid request field: country code (for shipping address) is not one of the specified country codes.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 		}
 

@@ -20,7 +20,7 @@ namespace Renvitix
 		internal AchResponse(Hashtable hashin) : base(hashin)
 		{
 			// Codes 5 and 7 and a null table carry no ACH details, so every field keeps its default.
-			if (getResponseCode() == 5 || getResponseCode() == 7 || hashin == null)
+			if (getResponseCode() == Response.RESPONSE_CODE_COMMUNICATIONS_ERROR || getResponseCode() == Response.RESPONSE_CODE_TRANSACTION_NOT_APPROVED || hashin == null)
 				return;
 
 			string element;

@@ -60,8 +60,8 @@ namespace Renvitix {
 
 			// For response codes 5 and 7, and for a null table, every field keeps its default, so
 			// callers reading these getters cannot tell an absent field from an empty one.
-			if(getResponseCode() == 5 || 
-				getResponseCode() == 7 || hashin == null)
+			if(getResponseCode() == Response.RESPONSE_CODE_COMMUNICATIONS_ERROR || 
+				getResponseCode() == Response.RESPONSE_CODE_TRANSACTION_NOT_APPROVED || hashin == null)
 				return;
 
 			string element;
@@ -209,7 +209,7 @@ namespace Renvitix {
 				}
 			}
 			catch(Exception) {
-				throw new TransactionProtocolException("Invalid response field: mpd response code invalid.", 9); 
+				throw new TransactionProtocolException("Invalid response field: mpd response code invalid.", ResponseCodes.INVALID_RESPONSE_FIELD); 
 			}
 
 			element = (string)hashin["mpd_response_code_text"];
@@ -228,7 +228,7 @@ namespace Renvitix {
 				setManageUntil(mpdManageUntilDate.ToLocalTime());
 			}
 			catch(InvalidCastException) {
-				throw new TransactionProtocolException("Invalid response field: manage until.", 9);
+				throw new TransactionProtocolException("Invalid response field: manage until.", ResponseCodes.INVALID_RESPONSE_FIELD);
 			}
 
 			element = (string)hashin["requested_amount"];

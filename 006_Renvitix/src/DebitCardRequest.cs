@@ -623,7 +623,7 @@ namespace Renvitix
 				return ;
 			}
 			
-			throw new TransactionProtocolException("Invalid request field: country code (for billing address) is not one of the specified country codes.", 3);
+			throw new TransactionProtocolException("Invalid request field: country code (for billing address) is not one of the specified country codes.", ResponseCodes.INVALID_REQUEST_FIELD);
 		}
 		
 		/// <summary>Sets the title of the customer for the mailing address (Mr., Ms., Dr. etc.)</returns>
@@ -753,7 +753,7 @@ namespace Renvitix
 			// through this method.
 			if (chargeTotal < 0)
 			{
-				throw new TransactionProtocolException("Invalid request field: charge total cannot be negative.", 3);
+				throw new TransactionProtocolException("Invalid request field: charge total cannot be negative.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			
 			this.chargeTotal = chargeTotal;
@@ -782,7 +782,7 @@ namespace Renvitix
 			{
 				// The text of the underlying exception is appended to the message, so callers see
 				// why the parse or check failed.
-				throw new TransactionProtocolException("Invalid request field: charge total must be a numeric value." + e.ToString(), 3);
+				throw new TransactionProtocolException("Invalid request field: charge total must be a numeric value." + e.ToString(), ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 		}
 		
@@ -801,12 +801,12 @@ namespace Renvitix
 			if (chargeType.Equals(""))
 			{
 				// An empty string is a caller error here, not a reset.
-				throw new TransactionProtocolException("Invalid request field: charge type.", 3);
+				throw new TransactionProtocolException("Invalid request field: charge type.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			
 			if (chargeType != PURCHASE && chargeType != REFUND && chargeType != VOUCHER_CLEAR && chargeType != BALANCE_INQUIRY && chargeType != QUERY_PURCHASE && chargeType != QUERY_REFUND && chargeType != REVERSE_PURCHASE && chargeType != REVERSE_REFUND)
 			{
-				throw new TransactionProtocolException("Invalid request field: charge type is not one of the specified charge types.", 3);
+				throw new TransactionProtocolException("Invalid request field: charge type is not one of the specified charge types.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			
 			this.chargeType = chargeType;
@@ -832,7 +832,7 @@ namespace Renvitix
 			{
 				// Parse failures, including empty input and overflow, all map to this one protocol
 				// error.
-				throw new TransactionProtocolException("Invalid request field: primary account number must be a numeric value.", 3);
+				throw new TransactionProtocolException("Invalid request field: primary account number must be a numeric value.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			
 			this.primaryAccountNumber = primaryAccountNumber;
@@ -856,14 +856,14 @@ namespace Renvitix
 			}
 			catch (System.Exception)
 			{
-				throw new TransactionProtocolException("Invalid request field: expire month must be a numeric value.", 3);
+				throw new TransactionProtocolException("Invalid request field: expire month must be a numeric value.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			
 			// Months 1 through 12 are accepted; 0 and 13 are the first rejected values on each
 			// side.
 			if (month < 1 || month > 12)
 			{
-				throw new TransactionProtocolException("Invalid request field: expire month must be between 0 and 13.", 3);
+				throw new TransactionProtocolException("Invalid request field: expire month must be between 0 and 13.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			
 			this.expireMonth = expireMonth;
@@ -882,7 +882,7 @@ namespace Renvitix
 			// refused and only a four-character value like "2027" gets through.
 			if (expireYear.Length != 4)
 			{
-				throw new TransactionProtocolException("Invalid request field: expire year must be 4 numeric characters.", 3);
+				throw new TransactionProtocolException("Invalid request field: expire year must be 4 numeric characters.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			
 			try
@@ -893,7 +893,7 @@ namespace Renvitix
 			}
 			catch (System.Exception)
 			{
-				throw new TransactionProtocolException("Invalid request field: expire year must be a numeric value.", 3);
+				throw new TransactionProtocolException("Invalid request field: expire year must be a numeric value.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			
 			this.expireYear = expireYear;
@@ -1013,7 +1013,7 @@ namespace Renvitix
 				return ;
 			}
 			
-			throw new TransactionProtocolException("Invalid request field: country code (for shipping address) is not one of the specified country codes.", 3);
+			throw new TransactionProtocolException("Invalid request field: country code (for shipping address) is not one of the specified country codes.", ResponseCodes.INVALID_REQUEST_FIELD);
 		}
 		
 		/// <summary>Sets the title of the customer for the shipping address (Mr., Ms., Dr. etc.)</returns>
@@ -1118,7 +1118,7 @@ namespace Renvitix
 			// Zero is allowed, and a refused value leaves the previous amount unchanged.
 			if (shippingCharge < 0)
 			{
-				throw new TransactionProtocolException("Invalid request field: shipping charge cannot be negative.", 3);
+				throw new TransactionProtocolException("Invalid request field: shipping charge cannot be negative.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			
 			this.shippingCharge = shippingCharge;
@@ -1142,7 +1142,7 @@ namespace Renvitix
 			}
 			catch (System.Exception)
 			{
-				throw new TransactionProtocolException("Invalid request field: shipping charge must be a numeric value.", 3);
+				throw new TransactionProtocolException("Invalid request field: shipping charge must be a numeric value.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 		}
 		
@@ -1176,7 +1176,7 @@ namespace Renvitix
 			// Zero is allowed; only negative values are refused.
 			if (taxAmount < 0)
 			{
-				throw new TransactionProtocolException("Invalid request field: tax amount cannot be negative.", 3);
+				throw new TransactionProtocolException("Invalid request field: tax amount cannot be negative.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			
 			this.taxAmount = taxAmount;
@@ -1198,7 +1198,7 @@ namespace Renvitix
 			}
 			catch (System.Exception)
 			{
-				throw new TransactionProtocolException("Invalid request field: tax amount must be a numeric value.", 3);
+				throw new TransactionProtocolException("Invalid request field: tax amount must be a numeric value.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 		}
 		
@@ -1227,12 +1227,12 @@ namespace Renvitix
 			// An empty string throws rather than clearing the flag.
 			if (duplicateCheck.Equals(""))
 			{
-				throw new TransactionProtocolException("Invalid request field: duplicate check.", 3);
+				throw new TransactionProtocolException("Invalid request field: duplicate check.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			
 			if (duplicateCheck != CHECK && duplicateCheck != OVERRIDE && duplicateCheck != NO_CHECK)
 			{
-				throw new TransactionProtocolException("Invalid request field: duplicate check is not one of the specified types.", 3);
+				throw new TransactionProtocolException("Invalid request field: duplicate check is not one of the specified types.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			
 			this.duplicateCheck = duplicateCheck;
@@ -1258,7 +1258,7 @@ namespace Renvitix
 			// Zero is allowed; only negative values are refused.
 			if (cashBackAmount < 0)
 			{
-				throw new TransactionProtocolException("Invalid request field: cash back amount cannot be negative.", 3);
+				throw new TransactionProtocolException("Invalid request field: cash back amount cannot be negative.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 			
 			this.cashBackAmount = cashBackAmount;
@@ -1280,7 +1280,7 @@ namespace Renvitix
 			}
 			catch (System.Exception)
 			{
-				throw new TransactionProtocolException("Invalid request field: cash back amount must be a numeric value.", 3);
+				throw new TransactionProtocolException("Invalid request field: cash back amount must be a numeric value.", ResponseCodes.INVALID_REQUEST_FIELD);
 			}
 		}
 		

@@ -19,7 +19,7 @@ namespace Renvitix
 		{
 			// Codes 5 and 7 and a null table carry no debit details, so every field keeps its
 			// default.
-			if (getResponseCode() == 5 || getResponseCode() == 7 || hashin == null)
+			if (getResponseCode() == Response.RESPONSE_CODE_COMMUNICATIONS_ERROR || getResponseCode() == Response.RESPONSE_CODE_TRANSACTION_NOT_APPROVED || hashin == null)
 				return;
 
 			string element;

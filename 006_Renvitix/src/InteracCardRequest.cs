@@ -722,7 +722,7 @@ namespace Renvitix {
             } else if (CountryCodes.isValidCountryCode(billCountryCode)) {
                 this.billCountryCode = billCountryCode;
             } else {
-                throw new TransactionProtocolException("Invalid request field: country code (for billing address) is not one of the specified country codes.", 3);
+                throw new TransactionProtocolException("Invalid request field: country code (for billing address) is not one of the specified country codes.", ResponseCodes.INVALID_REQUEST_FIELD);
             }
         }
 
@@ -865,7 +865,7 @@ namespace Renvitix {
             // Zero is allowed and only negative values are rejected. A rejected call leaves the
             // previous total in place.
             if (chargeTotal < 0) {
-                throw new TransactionProtocolException("Invalid request field: charge total cannot be negative.", 3);
+                throw new TransactionProtocolException("Invalid request field: charge total cannot be negative.", ResponseCodes.INVALID_REQUEST_FIELD);
             } else {
                 this.chargeTotal = chargeTotal;
             }
@@ -892,7 +892,7 @@ namespace Renvitix {
                     // such as "-5" yields a "must be a numeric value" message that contains the
                     // "cannot be negative" text.
                     throw new TransactionProtocolException("Invalid request field: charge total must be a numeric value." + e.ToString(),
-                            3);
+                            ResponseCodes.INVALID_REQUEST_FIELD);
                 }
             }
         }
@@ -908,7 +908,7 @@ namespace Renvitix {
             if (null == chargeType) {
                 this.chargeType = "";
             } else if (chargeType.Equals("")) {
-                throw new TransactionProtocolException("Invalid request field: charge type.", 3);
+                throw new TransactionProtocolException("Invalid request field: charge type.", ResponseCodes.INVALID_REQUEST_FIELD);
             } else {
                 // Interning maps the argument to the same string instance as the matching
                 // constant, so the reference comparisons below succeed for any equal text,
@@ -921,7 +921,7 @@ namespace Renvitix {
                             || chargeType == QUERY_REFUND || chargeType == REVERSE_PURCHASE || chargeType == REVERSE_REFUND
                             || chargeType == KEY_CHANGE || chargeType == ADJUSTMENT)) {
                     throw new TransactionProtocolException("Invalid request field: charge type is not one of the specified charge types.",
-                            3);
+                            ResponseCodes.INVALID_REQUEST_FIELD);
                 } else {
                     this.chargeType = chargeType;
                 }
@@ -1033,7 +1033,7 @@ namespace Renvitix {
                 this.shipCountryCode = shipCountryCode;
             } else {
                 throw new TransactionProtocolException("Invalid request field: country code (for shipping address) is not one of the specified country codes.",
-                        3);
+                        ResponseCodes.INVALID_REQUEST_FIELD);
             }
         }
 
@@ -1149,7 +1149,7 @@ namespace Renvitix {
         public void setShippingCharge(double shippingCharge) {
             // Zero shipping is accepted. A negative value throws and keeps the previous value.
             if (shippingCharge < 0) {
-                throw new TransactionProtocolException("Invalid request field: shipping charge cannot be negative.", 3);
+                throw new TransactionProtocolException("Invalid request field: shipping charge cannot be negative.", ResponseCodes.INVALID_REQUEST_FIELD);
             } else {
                 this.shippingCharge = shippingCharge;
             }
@@ -1172,7 +1172,7 @@ namespace Renvitix {
                     // A negative parsed value lands here as well, so it is reported as non-numeric
                     // rather than negative.
                     throw new TransactionProtocolException("Invalid request field: shipping charge must be a numeric value.",
-                            3);
+                            ResponseCodes.INVALID_REQUEST_FIELD);
                 }
             }
         }
@@ -1211,7 +1211,7 @@ namespace Renvitix {
         public void setTaxAmount(double taxAmount) {
             // Zero tax is accepted. A negative value throws and keeps the previous value.
             if (taxAmount < 0) {
-                throw new TransactionProtocolException("Invalid request field: tax amount cannot be negative.", 3);
+                throw new TransactionProtocolException("Invalid request field: tax amount cannot be negative.", ResponseCodes.INVALID_REQUEST_FIELD);
             } else {
                 this.taxAmount = taxAmount;
             }
@@ -1233,7 +1233,7 @@ namespace Renvitix {
                     // The catch also covers the negative check in the double overload, so "-1" is
                     // reported as non-numeric.
                     throw new TransactionProtocolException("Invalid request field: tax amount must be a numeric value.",
-                            3);
+                            ResponseCodes.INVALID_REQUEST_FIELD);
                 }
             }
         }
@@ -1246,7 +1246,7 @@ namespace Renvitix {
         public void setTipAmount(double tipAmount) {
             // Zero tip is accepted. A negative value throws and keeps the previous value.
             if (tipAmount < 0) {
-                throw new TransactionProtocolException("Invalid request field: tip amount cannot be negative.", 3);
+                throw new TransactionProtocolException("Invalid request field: tip amount cannot be negative.", ResponseCodes.INVALID_REQUEST_FIELD);
             } else {
                 this.tipAmount = tipAmount;
             }
@@ -1267,7 +1267,7 @@ namespace Renvitix {
                 } catch (Exception) {
                     // Both parse failures and negative values surface with this one message.
                     throw new TransactionProtocolException("Invalid request field: tip amount must be a numeric value.",
-                            3);
+                            ResponseCodes.INVALID_REQUEST_FIELD);
                 }
             }
         }
@@ -1286,7 +1286,7 @@ namespace Renvitix {
             if (duplicateCheck == null) {
                 this.duplicateCheck = "";
             } else if (duplicateCheck.Equals("")) {
-                throw new TransactionProtocolException("Invalid request field: duplicate check.", 3);
+                throw new TransactionProtocolException("Invalid request field: duplicate check.", ResponseCodes.INVALID_REQUEST_FIELD);
             } else {
                 // Interning lets the == tests below compare by reference against the interned
                 // literals behind CHECK, OVERRIDE and NO_CHECK. Removing it would make equal text
@@ -1294,7 +1294,7 @@ namespace Renvitix {
                 duplicateCheck = String.Intern(duplicateCheck);
                 if (!(duplicateCheck == CHECK || duplicateCheck == OVERRIDE || duplicateCheck == NO_CHECK)) {
                     throw new TransactionProtocolException("Invalid request field: duplicate check is not one of the specified values.",
-                            3);
+                            ResponseCodes.INVALID_REQUEST_FIELD);
                 } else {
                     this.duplicateCheck = duplicateCheck;
                 }
@@ -1317,7 +1317,7 @@ namespace Renvitix {
                 this.reversalReason = "";
             } else if ("".Equals(reversalReason)) {
                 throw new TransactionProtocolException("Invalid request field: reversal reason.",
-                        3);
+                        ResponseCodes.INVALID_REQUEST_FIELD);
             } else {
                 // Interning here lets the == tests below compare by reference against the five
                 // REVERSAL_ constants. Without it, equal text that was not interned would be
@@ -1329,7 +1329,7 @@ namespace Renvitix {
                             || reversalReason == REVERSAL_MAC_VERIFICATION_FAILURE
                             || reversalReason == REVERSAL_CUSTOMER_CANCELLATION || reversalReason == REVERSAL_CHIP_TERMINAL_DECLINED)) {
                     throw new TransactionProtocolException("Invalid request field: reversal reason is not one of the specified values.",
-                            3);
+                            ResponseCodes.INVALID_REQUEST_FIELD);
                 } else {
                     this.reversalReason = reversalReason;
                 }
@@ -1378,7 +1378,7 @@ namespace Renvitix {
         public void setUserFeeAmount(double userFeeAmount) {
             // Zero fee is accepted. A negative value throws and keeps the previous value.
             if (userFeeAmount < 0) {
-                throw new TransactionProtocolException("Invalid request field: user fee amount cannot be negative.", 3);
+                throw new TransactionProtocolException("Invalid request field: user fee amount cannot be negative.", ResponseCodes.INVALID_REQUEST_FIELD);
             } else {
                 this.userFeeAmount = userFeeAmount;
             }
@@ -1399,7 +1399,7 @@ namespace Renvitix {
                 } catch (Exception) {
                     // Negative parsed values are also caught here and reported with this message.
                     throw new TransactionProtocolException("Invalid request field: user fee amount must be a numeric value.",
-                            3);
+                            ResponseCodes.INVALID_REQUEST_FIELD);
                 }
             }
         }
@@ -1413,7 +1413,7 @@ namespace Renvitix {
             // Zero cash back is accepted. A negative value throws and keeps the previous value.
             if (cashBackAmount < 0) {
                 throw new TransactionProtocolException("Invalid request field: cash back amount cannot be negative.",
-                        3);
+                        ResponseCodes.INVALID_REQUEST_FIELD);
             } else {
                 this.cashBackAmount = cashBackAmount;
             }
@@ -1434,7 +1434,7 @@ namespace Renvitix {
                 } catch (Exception) {
                     // A negative parsed value is also reported through this message.
                     throw new TransactionProtocolException("Invalid request field: cash back amount must be a numeric value.",
-                            3);
+                            ResponseCodes.INVALID_REQUEST_FIELD);
                 }
             }
         }

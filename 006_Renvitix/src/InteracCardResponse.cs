@@ -16,7 +16,7 @@ namespace Renvitix
 		    // Response codes 5 and 7 skip every field read below, so each string field keeps its
 		    // "" default and incrementPosSequenceNumber stays false. A null table is treated the
 		    // same way, so the reads below never run against null.
-		    if(getResponseCode() != 5 && getResponseCode() != 7 && hashin != null)
+		    if(getResponseCode() != Response.RESPONSE_CODE_COMMUNICATIONS_ERROR && getResponseCode() != Response.RESPONSE_CODE_TRANSACTION_NOT_APPROVED && hashin != null)
 		    {
 				string tempval;
 

@@ -98,11 +98,11 @@ namespace Renvitix
             }
             catch (WebException e)
             {
-                throw new TransactionProtocolException("Error in connecting to Transaction Server: " + e.ToString(), 5, e);
+                throw new TransactionProtocolException("Error in connecting to Transaction Server: " + e.ToString(), ResponseCodes.TRANSACTION_SERVER_ERROR, e);
             }
             catch (Exception e)
             {
-                throw new TransactionProtocolException("General Exception while connecting to Transaction Server: " + e.ToString(), 5, e);
+                throw new TransactionProtocolException("General Exception while connecting to Transaction Server: " + e.ToString(), ResponseCodes.TRANSACTION_SERVER_ERROR, e);
             }
 
             // responseFetched is never null here, because every failure in the try block rethrows.

@@ -81,7 +81,7 @@ public abstract class TransactionRequest
 		// finds it.
 		if (additionalFields.Contains(additionalField.getName()))
 		{
-			throw new TransactionProtocolException("Invalid request field: additional field name already used.", 3);
+			throw new TransactionProtocolException("Invalid request field: additional field name already used.", ResponseCodes.INVALID_REQUEST_FIELD);
 		}
 		additionalFields.Add(additionalField.getName(), additionalField);
 	}
@@ -95,7 +95,7 @@ public abstract class TransactionRequest
 		// A null or empty table is rejected with code 3 rather than treated as "no fields".
 		if (additionalFields == null || additionalFields.Count < 1)
 		{
-			throw new TransactionProtocolException("Invalid request field: invalid additional fields.", 3);
+			throw new TransactionProtocolException("Invalid request field: invalid additional fields.", ResponseCodes.INVALID_REQUEST_FIELD);
 		}
 		
 		// Only the values are read; keys of the caller's table are ignored, and each value passes
@@ -107,7 +107,7 @@ public abstract class TransactionRequest
 			// A non-AdditionalField value throws partway through, leaving any earlier values
 			// already added.
 			if (!(value is AdditionalField))
-				throw new TransactionProtocolException("Invalid request field:  additional field not properly specified.", 3);
+				throw new TransactionProtocolException("Invalid request field:  additional field not properly specified.", ResponseCodes.INVALID_REQUEST_FIELD);
 			setAdditionalField((AdditionalField)value);
 		}
 	}

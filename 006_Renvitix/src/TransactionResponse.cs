@@ -63,7 +63,7 @@ public class TransactionResponse
 		} 
 		catch(Exception) 
 		{
-			throw new TransactionProtocolException("Invalid response field: response code is not one of the specified response codes.", 9);
+			throw new TransactionProtocolException("Invalid response field: response code is not one of the specified response codes.", ResponseCodes.INVALID_RESPONSE_FIELD);
 		}
 
 		responseCodeText = (String) hashin[prefix + "response_code_text"];
@@ -78,7 +78,7 @@ public class TransactionResponse
 		}
 		catch (Exception)
 		{
-			throw new TransactionProtocolException("Invalid response field: response code is not one of the specified response codes.", 9);
+			throw new TransactionProtocolException("Invalid response field: response code is not one of the specified response codes.", ResponseCodes.INVALID_RESPONSE_FIELD);
 		}
 
 		try
@@ -95,7 +95,7 @@ public class TransactionResponse
 		}
 		catch (InvalidCastException)
 		{
-			throw new TransactionProtocolException("Invalid response field: time stamp.", 9);
+			throw new TransactionProtocolException("Invalid response field: time stamp.", ResponseCodes.INVALID_RESPONSE_FIELD);
 		}
 
 		// The flag must be exactly "true" or "false"; any other value throws, and a missing one
@@ -111,7 +111,7 @@ public class TransactionResponse
 		}
 		else
 		{
-			throw new TransactionProtocolException("Invalid response field: retry flag.", 9);
+			throw new TransactionProtocolException("Invalid response field: retry flag.", ResponseCodes.INVALID_RESPONSE_FIELD);
 		}
 	}
 
