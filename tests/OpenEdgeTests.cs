@@ -120,7 +120,7 @@ public class OpenEdgeTests
         Assert.Equal(ResponseType.Error, again.m_Response);
         Assert.StartsWith("TRANSACTION NOT POSSIBLE", again.m_sResponseText);
 
-        // The sale's own instance sends the void as well, instead of reading the sale's reply again.
+        // A void on the sale's own instance goes to the gateway as well.
         sale.VoidTransactionRequest();
         Assert.Equal(ResponseType.Error, sale.m_Response);
     }

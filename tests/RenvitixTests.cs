@@ -65,7 +65,7 @@ public class RenvitixTests
     {
         string sale = NewId(), auth = NewId();
         CreditCardResponse res = Do<CreditCardResponse>(Card(CreditCardRequest.SALE, sale, 40));
-        Assert.Equal(1, res.getResponseCode());
+        Assert.Equal(ResponseCodes.SUCCESSFUL_TRANSACTION, res.getResponseCode());
         Assert.Equal("payment_deposited", res.getState());
         Assert.Equal("40.00", res.getCapturedAmount());
         Assert.NotEqual("", res.getBankApprovalCode());
@@ -112,8 +112,8 @@ public class RenvitixTests
         req.setAdditionalField(new AdditionalField("lane", "7"));
         req.setAdditionalField(new AdditionalField("clerk", "Ann & Bob"));
         Assert.Equal("clerk", req.getAdditionalField("clerk").getName());
-        Assert.Equal(3, Assert.Throws<TransactionProtocolException>(() => req.setAdditionalField(new AdditionalField("lane", "8"))).getResponseCode());
-        Assert.Equal(1, Do<CreditCardResponse>(req).getResponseCode());
+        Assert.Equal(ResponseCodes.INVALID_REQUEST_FIELD, Assert.Throws<TransactionProtocolException>(() => req.setAdditionalField(new AdditionalField("lane", "8"))).getResponseCode());
+        Assert.Equal(ResponseCodes.SUCCESSFUL_TRANSACTION, Do<CreditCardResponse>(req).getResponseCode());
     }
 
     [Fact]
@@ -121,7 +121,7 @@ public class RenvitixTests
     {
         string debit = NewId(), credit = NewId();
         AchResponse res = Do<AchResponse>(Ach(AchRequest.DEBIT, debit, 120.5));
-        Assert.Equal(1, res.getResponseCode());
+        Assert.Equal(ResponseCodes.SUCCESSFUL_TRANSACTION, res.getResponseCode());
         Assert.Equal("pending", res.getTransactionStatus());
         Assert.Equal("120.50", res.getAmount());
         Assert.Equal("pending", Do<AchResponse>(Ach(AchRequest.CREDIT, credit, 20)).getTransactionStatus());
@@ -165,7 +165,7 @@ public class RenvitixTests
             req.setKeySerialNumber("FFFF9876543210E00001");
             req.setOrderId(NewId());
             DebitCardResponse res = Do<DebitCardResponse>(req);
-            Assert.Equal(1, res.getResponseCode());
+            Assert.Equal(ResponseCodes.SUCCESSFUL_TRANSACTION, res.getResponseCode());
             Assert.Equal(chargeType == DebitCardRequest.PURCHASE ? "payment_deposited" : "payment_credited", res.getState());
             Assert.Equal(req.getOrderId(), res.getOrderId());
         }
@@ -184,7 +184,7 @@ public class RenvitixTests
             req.setEncryptedPin("8F3A1C0B7D2E4F51");
             req.setOrderId(NewId());
             InteracCardResponse res = Do<InteracCardResponse>(req);
-            Assert.Equal(1, res.getResponseCode());
+            Assert.Equal(ResponseCodes.SUCCESSFUL_TRANSACTION, res.getResponseCode());
             Assert.Equal(chargeType == InteracCardRequest.PURCHASE ? "P" : "R", res.getChargeType());
             Assert.Equal("12.25", res.getChargeTotal());
             Assert.Equal(Visa, res.getPrimaryAccountNumber());
@@ -209,7 +209,7 @@ public class RenvitixTests
         auth.setAuthenticationTransactionID(res.getAuthenticationTransactionId());
         auth.setAuthenticationPayload("PaRes-" + res.getLookupPayload());
         res = Do<PayerAuthenticationResponse>(auth);
-        Assert.Equal(1, res.getResponseCode());
+        Assert.Equal(ResponseCodes.SUCCESSFUL_TRANSACTION, res.getResponseCode());
         Assert.NotEqual("", res.getCavv());
         Assert.Equal(CreditCardRequest.TCC_CARDHOLDER_NOT_PRESENT_SECURE_ECOMMERCE, res.getTransactionConditionCode());
         Assert.Equal(ResponseCodes.INVALID_REQUEST_FIELD, Do<PayerAuthenticationResponse>(auth).getResponseCode());
@@ -226,7 +226,7 @@ public class RenvitixTests
         add.setCreditCardNumber(Visa);
         add.setExpireMonth("12");
         add.setExpireYear(Year);
-        Assert.Equal(1, Do<RecurringResponse>(add).getResponseCode());
+        Assert.Equal(ResponseCodes.SUCCESSFUL_TRANSACTION, Do<RecurringResponse>(add).getResponseCode());
 
         RecurringRequest recur = new RecurringRequest();
         recur.setCommand(RecurringRequest.COMMAND_ADD_RECURRENCE_ONLY);
@@ -238,13 +238,13 @@ public class RenvitixTests
         recur.setEndMonth(6);
         recur.setEndYear(int.Parse(Year));
         RecurringResponse res = Do<RecurringResponse>(recur);
-        Assert.Equal(1, res.getResponseCode());
+        Assert.Equal(ResponseCodes.SUCCESSFUL_TRANSACTION, res.getResponseCode());
         Assert.Equal(new DateTime(int.Parse(Year), 6, 15), res.getManageUntil().ToUniversalTime());
 
         RecurringRequest delete = new RecurringRequest();
         delete.setCommand(RecurringRequest.COMMAND_DELETE_CUSTOMER);
         delete.setCustomerId(customer);
-        Assert.Equal(1, Do<RecurringResponse>(delete).getResponseCode());
+        Assert.Equal(ResponseCodes.SUCCESSFUL_TRANSACTION, Do<RecurringResponse>(delete).getResponseCode());
         Assert.Equal(ResponseCodes.INVALID_REQUEST_FIELD, Do<RecurringResponse>(delete).getResponseCode());
     }
 
@@ -282,7 +282,7 @@ public class RenvitixTests
             req.Track2 = ";6006491234567890=29121?";
         }
         GiftCardResponse res = Do<GiftCardResponse>(req);
-        Assert.Equal(1, res.getResponseCode());
+        Assert.Equal(ResponseCodes.SUCCESSFUL_TRANSACTION, res.getResponseCode());
         Assert.Equal("SETTLED", res.getTransactionState());
         if (remaining != null)
         {
@@ -317,16 +317,16 @@ public class RenvitixTests
         Assert.Equal("124", CountryCodes.getNumericCountryCode(CountryCodes.CANADA));
         Assert.True(CountryCodes.isValidCountryCode("CA"));
         Assert.False(CountryCodes.isValidCountryCode("ZZ"));
-        Assert.Equal(3, Assert.Throws<TransactionProtocolException>(() => new AchRequest().setBillCountryCode("ZZ")).getResponseCode());
+        Assert.Equal(ResponseCodes.INVALID_REQUEST_FIELD, Assert.Throws<TransactionProtocolException>(() => new AchRequest().setBillCountryCode("ZZ")).getResponseCode());
     }
 
     [Fact]
     public void BadRequestFieldsThrowAndRepliesWithoutResponseCodeFail()
     {
         CreditCardRequest req = new CreditCardRequest();
-        Assert.Equal(3, Assert.Throws<TransactionProtocolException>(() => req.setCreditCardNumber("4111-1111")).getResponseCode());
-        Assert.Equal(3, Assert.Throws<TransactionProtocolException>(() => req.setChargeType("")).getResponseCode());
-        Assert.Equal(3, Assert.Throws<TransactionProtocolException>(() => req.setExpireMonth("13")).getResponseCode());
+        Assert.Equal(ResponseCodes.INVALID_REQUEST_FIELD, Assert.Throws<TransactionProtocolException>(() => req.setCreditCardNumber("4111-1111")).getResponseCode());
+        Assert.Equal(ResponseCodes.INVALID_REQUEST_FIELD, Assert.Throws<TransactionProtocolException>(() => req.setChargeType("")).getResponseCode());
+        Assert.Equal(ResponseCodes.INVALID_REQUEST_FIELD, Assert.Throws<TransactionProtocolException>(() => req.setExpireMonth("13")).getResponseCode());
         Assert.Equal(3, Assert.Throws<TransactionProtocolException>(() => TransactionClient.doTransaction(req, Token, 1000)).getResponseCode());
         Assert.Equal(ResponseCodes.MISSING_REQUIRED_REQUEST_FIELD, Do<CreditCardResponse>(Card(CreditCardRequest.SALE, NewId(), 5), "").getResponseCode());
 
