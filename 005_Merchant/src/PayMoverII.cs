@@ -384,10 +384,10 @@ namespace Merchant
 
                 }
 
-                // The same variable now holds the AVS code. Unlisted codes leave m_AvsResult
-                // unchanged, and Error, NotSupported and None are never assigned here.
-                cvvResponse = ccResponse.getAvsCode();
-                switch (cvvResponse)
+                // Unlisted AVS codes leave m_AvsResult unchanged, and Error, NotSupported and None
+                // are never assigned here.
+                String avsCode = ccResponse.getAvsCode();
+                switch (avsCode)
                 {
                     case "1":
                     case "C":
