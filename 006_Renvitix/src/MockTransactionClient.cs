@@ -540,8 +540,7 @@ namespace Renvitix
 			response.Add("approved_amount", "" + m_balance);
 			response.Add("remaining_balance", "" + m_balance);
 			response.Add("account_currency", "USD");
-			GiftCardResponse giftCardResp = new GiftCardResponse(response);
-			return giftCardResp;
+			return new GiftCardResponse(response);
 		}
 	
 		/// <summary>
@@ -567,8 +566,7 @@ namespace Renvitix
 				response.Replace("retry_recommended", "false");
 			}
 			response.Add("account_currency", "USD");
-			GiftCardResponse giftCardResp = new GiftCardResponse(response);
-			return giftCardResp;
+			return new GiftCardResponse(response);
 		}
 	
 		/// <summary>
@@ -613,8 +611,7 @@ namespace Renvitix
 				response.Replace("retry_recommended", "false");
 			}
 			response.Add("account_currency", "USD");
-			GiftCardResponse giftCardResp = new GiftCardResponse(response);
-			return giftCardResp;
+			return new GiftCardResponse(response);
 		}
 	
 		/// <summary>
@@ -657,8 +654,7 @@ namespace Renvitix
 			// This is added on failure paths too, so it is always present.
 			response.Add("remaining_balance", "" + m_balance);
 			response.Add("account_currency", "USD");
-			GiftCardResponse giftCardResp = new GiftCardResponse(response);
-			return giftCardResp;
+			return new GiftCardResponse(response);
 		}
 	
 		/// <summary>
@@ -688,8 +684,7 @@ namespace Renvitix
 			}
 			response.Add("remaining_balance", "" + balance);
 			response.Add("account_currency", "USD");
-			GiftCardResponse giftCardResp = new GiftCardResponse(response);
-			return giftCardResp;
+			return new GiftCardResponse(response);
 		}
 	
 		/// <summary>
@@ -712,8 +707,7 @@ namespace Renvitix
 				response.Replace("retry_recommended", "false");
 			}
 			response.Add("account_currency", "USD");
-			GiftCardResponse giftCardResp = new GiftCardResponse(response);
-			return giftCardResp;
+			return new GiftCardResponse(response);
 		}
 	
 		/// <summary>
@@ -761,8 +755,7 @@ namespace Renvitix
 				}
 			}
 			response.Add("account_currency", "USD");
-			GiftCardResponse giftCardResp = new GiftCardResponse(response);
-			return giftCardResp;
+			return new GiftCardResponse(response);
 		}
 	
 		/// <summary>
@@ -788,8 +781,7 @@ namespace Renvitix
 			response.Add("approved_amount", giftCardRequest.ChargeTotal);
 			response.Add("remaining_balance", giftCardRequest.ChargeTotal);
 			response.Add("account_currency", "USD");
-			GiftCardResponse giftCardResp = new GiftCardResponse(response);
-			return giftCardResp;
+			return new GiftCardResponse(response);
 		}
 		
 		/// <summary>
@@ -814,8 +806,7 @@ namespace Renvitix
 				response.Add("transaction_state", "SETTLED");
 			}
 			response.Add("account_currency", "USD");
-			GiftCardResponse giftCardResp = new GiftCardResponse(response);
-			return giftCardResp;
+			return new GiftCardResponse(response);
 		}
 	
 		/// <summary>
@@ -840,8 +831,7 @@ namespace Renvitix
 				response.Add("transaction_state", "SETTLED");
 			}
 			response.Add("account_currency", "USD");
-			GiftCardResponse giftCardResp = new GiftCardResponse(response);
-			return giftCardResp;
+			return new GiftCardResponse(response);
 		}
 
 		/// <summary>
@@ -879,8 +869,7 @@ namespace Renvitix
 			response.Add("approved_amount", "" + m_balance);
 			response.Add("remaining_balance", "" + m_balance);
 			response.Add("account_currency", "USD");
-			GiftCardResponse giftCardResp = new GiftCardResponse(response);
-			return giftCardResp;
+			return new GiftCardResponse(response);
 		}
 	
 		/// <summary>
@@ -903,8 +892,7 @@ namespace Renvitix
 			response.Add("approved_amount", giftCardRequest.ChargeTotal);
 			response.Add("remaining_balance", giftCardRequest.ChargeTotal);
 			response.Add("account_currency", "USD");
-			GiftCardResponse giftCardResp = new GiftCardResponse(response);
-			return giftCardResp;
+			return new GiftCardResponse(response);
 		}
 	
 		/// <summary>
@@ -956,8 +944,7 @@ namespace Renvitix
 			response.Add("approved_amount", giftCardRequest.ChargeTotal);
 			response.Add("remaining_balance", giftCardRequest.ChargeTotal);
 			response.Add("account_currency", "USD");
-			GiftCardResponse giftCardResp = new GiftCardResponse(response);
-			return giftCardResp;
+			return new GiftCardResponse(response);
 		}
 	
 		/// <summary>
@@ -983,8 +970,7 @@ namespace Renvitix
 			response.Add("approved_amount", giftCardRequest.ChargeTotal);
 			response.Add("remaining_balance", giftCardRequest.ChargeTotal);
 			response.Add("account_currency", "USD");
-			GiftCardResponse giftCardResp = new GiftCardResponse(response);
-			return giftCardResp;
+			return new GiftCardResponse(response);
 		}
     }
 }

@@ -329,8 +329,7 @@ namespace Renvitix
 				NON_PUBLIC_INSTANCE_BINDING);
 
 			// Descend into the connection object.
-			Object connection = pi.GetValue(stream, null);
-			return connection;
+			return pi.GetValue(stream, null);
 		}
 
 		/// <summary>

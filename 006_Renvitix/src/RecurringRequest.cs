@@ -79,9 +79,7 @@ namespace Renvitix
 		{
 			// Recurring requests always return a RecurringResponse, which also parses the
 			// manage_until field.
-			TransactionResponse output = null;
-			output = new RecurringResponse(inHash);
-			return output;
+			return new RecurringResponse(inHash);
 		}
 
 

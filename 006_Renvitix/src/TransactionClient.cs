@@ -106,8 +106,7 @@ namespace Renvitix
             }
 
             // responseFetched is never null here, because every failure in the try block rethrows.
-            TransactionResponse transResponse = transReq.getTransResponseObject(responseFetched);
-            return transResponse;
+            return transReq.getTransResponseObject(responseFetched);
         }
 
         /// <summary>
