@@ -545,8 +545,7 @@ namespace Velsatro.Financial.Processing
                 }
                 if (Operation == "Configure")
                 {
-                    string x = host;
-                    ws = new WebSocketSharp.WebSocket(x);
+                    ws = new WebSocketSharp.WebSocket(host);
                     ws.SslConfiguration.EnabledSslProtocols = System.Security.Authentication.SslProtocols.Tls12;
                     ws.Compression = CompressionMethod.Deflate;
                     ws.Log.File = "C:\\ProgramData\\sc_cache\\FinancialProcessing.log";

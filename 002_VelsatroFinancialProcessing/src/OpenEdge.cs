@@ -571,8 +571,7 @@ namespace Velsatro.Financial.Processing
         /// <returns></returns>
         public byte[] GetEncodedParameters()
         {
-            string parameters = GetParameters();
-            return Encoding.UTF8.GetBytes(parameters);
+            return Encoding.UTF8.GetBytes(GetParameters());
         }
 
         /// <summary>
@@ -590,8 +589,7 @@ namespace Velsatro.Financial.Processing
                 var request = WebRequest.Create(url);
                 request.Method = "POST";
 
-                var postData = parameters;
-                var byteArray = Encoding.UTF8.GetBytes(postData);
+                var byteArray = Encoding.UTF8.GetBytes(parameters);
 
                 request.ContentType = "application/x-www-form-urlencoded";
                 request.ContentLength = byteArray.Length;
