@@ -518,8 +518,8 @@ namespace Velsatro.Financial.Processing
     }
 
     /// <summary>
-    /// A CreditCard that also carries PIN data. KnownType lets a contract that declares the base
-    /// type carry this subtype as well.
+    /// A CreditCard that also carries PIN data. CreditCard's KnownType lets a contract that declares
+    /// the base type carry this subtype as well.
     /// </summary>
     [KnownType(typeof(CreditCard))]
     [Serializable]
