@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -79,6 +80,40 @@ public class VelsatroDataTests
         db.WriteData(ds);
         Assert.Equal("from the set", db.GetScalarValue("SELECT note FROM dt_write WHERE id = 4"));
         Assert.Equal(4L, Convert.ToInt64(db.GetScalarValue("SELECT COUNT(*) FROM dt_write")));
+    }
+
+    [Fact]
+    public void WriteDataCreatesTheTableWritesNumbersUnderAnyCultureAndReportsAFailedRow()
+    {
+        DbData db = MySql();
+        db.ExecuteNonQuery("DROP TABLE IF EXISTS dt_new");
+        DataTable tbl = new DataTable("dt_new");
+        tbl.Columns.Add("id", typeof(int));
+        tbl.Columns.Add("rent", typeof(decimal));
+        tbl.Columns.Add("name", typeof(string));
+        tbl.PrimaryKey = new[] { tbl.Columns["id"] };
+        tbl.Rows.Add(1, 49.95m, "Ann");
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            db.WriteData(tbl);
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
+        Assert.Equal(49.95m, db.GetScalarValue("SELECT rent FROM dt_new WHERE id = 1"));
+
+        // A row with only its key to set is left as it is, and the rows after it are written.
+        tbl.Rows[0]["rent"] = DBNull.Value;
+        tbl.Rows[0]["name"] = DBNull.Value;
+        tbl.Rows.Add(2, 5m, "Bob");
+        db.WriteData(tbl);
+        Assert.Equal("Ann,Bob", db.GetScalarValue("SELECT GROUP_CONCAT(name ORDER BY id) FROM dt_new"));
+
+        tbl.Rows.Add(3, 1000000000000m, "Cy");
+        Assert.ThrowsAny<Exception>(() => db.WriteData(tbl));
     }
 
     [Fact]

@@ -6,6 +6,7 @@ using System.Data.Odbc;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using Microsoft.Win32;
 using System.Windows.Forms;
 
@@ -275,7 +276,7 @@ namespace Velsatro.Data {
                             wc = wc + string.Format("({0})=('{1}') AND ", col.ColumnName.Trim(), ((Guid)row[col]).ToString("B"));
                             break;
                         default:
-                            wc = wc + string.Format("({0})=({1}) AND ", col.ColumnName.Trim(), row[col].ToString().Trim());
+                            wc = wc + string.Format("({0})=({1}) AND ", col.ColumnName.Trim(), Convert.ToString(row[col], CultureInfo.InvariantCulture).Trim());
                             break;
                     }
                 }
@@ -319,7 +320,7 @@ namespace Velsatro.Data {
                     // determine based upon the table existing
                     // method of determination from http://msdn.microsoft.com/en-us/library/bb177401.aspx
                     sql = String.Format(@"SELECT COUNT(*) FROM MSysObjects WHERE (((Type)=(1)) AND ((Name)=('{0}')))", tbl.TableName.Trim().Replace("'", "''"));
-                    returnValue = (int)this.GetScalarValue(sql) > 0;
+                    returnValue = Convert.ToInt32(this.GetScalarValue(sql)) > 0;
                     break;
                 case DatabaseEngineType.MySQL:
                     // determine based upon the table existing via a show tables command
@@ -330,17 +331,18 @@ namespace Velsatro.Data {
                 case DatabaseEngineType.SQL:
                     // determine based upon the table existing via a count on information_schema
                     sql = String.Format("SELECT Count(*) FROM information_schema.tables WHERE ((table_name)=('{0}'))", tbl.TableName.Trim().Replace("'", "''"));
-                    returnValue = (int)this.GetScalarValue(sql) > 0;
+                    returnValue = Convert.ToInt32(this.GetScalarValue(sql)) > 0;
                     break;
             }
             return returnValue;
         }
 
         // If table does not exist, it creates it before additonal attempts to work with the data
+        // A table needs a column, so it is created with its first key column; ColumnsExist adds the rest.
         private void CreateTable(DataTable tbl) {
             // Assume that the table does not exist
             try {
-                this.ExecuteNonQuery( String.Format("CREATE TABLE {0}", tbl.TableName.Trim()));
+                this.AddColumn(tbl.PrimaryKey[0], "CREATE TABLE {0} ({1} {2})");
             } catch (Exception ex) {
                 Console.WriteLine(ex.Message);
             }
@@ -365,11 +367,10 @@ namespace Velsatro.Data {
             return returnValue;
         }
 
-        // Called when trying to add a needed column to a table.
+        // Called when trying to add a needed column to a table, or to create the table with it.
         // Will resolve database specific data types based upon
         // 'engine type'.
-        private void AddColumn(DataColumn col) {
-            string addTemplateString = "ALTER TABLE {0} ADD {1} {2}";
+        private void AddColumn(DataColumn col, string addTemplateString = "ALTER TABLE {0} ADD {1} {2}") {
             string dataType = "";
             switch (col.DataType.FullName.Trim()) {
                 case "System.String":
@@ -468,13 +469,13 @@ namespace Velsatro.Data {
                             dataType = "GUID";
                             break;
                         case DatabaseEngineType.MySQL:
-                            dataType = "TEXT(36)";
+                            dataType = "TEXT(38)";
                             break;
                         case DatabaseEngineType.SQL:
                             dataType = "UNIQUEIDENTIFIER";
                             break;
                         case DatabaseEngineType.FoxPro:
-                            dataType = "CHARACTER(36)";
+                            dataType = "CHARACTER(38)";
                             break;
                     }
                     break;
@@ -774,9 +775,11 @@ namespace Velsatro.Data {
                         this.thisCommand.CommandText = this.CreateInsertStatement(row);
                         this.thisCommand.ExecuteNonQuery();
                     } else {
-                        // Update
+                        // Update, unless the row has nothing to set
                         this.thisCommand.CommandText = this.CreateUpdateStatement(row);
-                        this.thisCommand.ExecuteNonQuery();
+                        if (this.thisCommand.CommandText.Length > 0) {
+                            this.thisCommand.ExecuteNonQuery();
+                        }
                     }
                     this.ClearCommandAndAdapter();
                     dataset.Tables.Clear();
@@ -784,6 +787,7 @@ namespace Velsatro.Data {
                 }
             } catch (Exception ex) {
                 Console.WriteLine(ex.Message);
+                throw;
             } finally {
                 this.thisConnection.Close();
             }
@@ -825,9 +829,11 @@ namespace Velsatro.Data {
                             this.thisCommand.CommandText = this.CreateInsertStatement(row);
                             this.thisCommand.ExecuteNonQuery();
                         } else {
-                            // Update
+                            // Update, unless the row has nothing to set
                             this.thisCommand.CommandText = this.CreateUpdateStatement(row);
-                            this.thisCommand.ExecuteNonQuery();
+                            if (this.thisCommand.CommandText.Length > 0) {
+                                this.thisCommand.ExecuteNonQuery();
+                            }
                         }
                         this.ClearCommandAndAdapter();
                         dataset.Tables.Clear();
@@ -840,6 +846,7 @@ namespace Velsatro.Data {
                 }
             } catch (Exception ex) {
                 Console.WriteLine(ex.Message);
+                throw;
             } finally {
                 this.thisConnection.Close();
             }
@@ -904,7 +911,7 @@ namespace Velsatro.Data {
                             values = values + string.Format("'{0}', ", Convert.ToBase64String((Byte[])row[col]).Replace("'", "''"));
                             break;
                         default:
-                            values = values + string.Format("{0}, ", row[col].ToString().Replace("'", "''").Trim());
+                            values = values + string.Format("{0}, ", Convert.ToString(row[col], CultureInfo.InvariantCulture).Replace("'", "''").Trim());
                             break;
 
                     }
@@ -950,10 +957,14 @@ namespace Velsatro.Data {
                             values = values + string.Format("{0}='{1}', ", col.ColumnName.Trim(), Convert.ToBase64String((Byte[])row[col]).Replace("'", "''"));
                             break;
                         default:
-                            values = values + string.Format("{0}={1}, ", col.ColumnName.Trim(), row[col].ToString().Replace("'", "''").Trim());
+                            values = values + string.Format("{0}={1}, ", col.ColumnName.Trim(), Convert.ToString(row[col], CultureInfo.InvariantCulture).Replace("'", "''").Trim());
                             break;
                     }
                 }
+            }
+            // With every non-key column null, or every column a key, there is nothing to set.
+            if (values.Length == 0) {
+                return string.Empty;
             }
             values = values.Remove(values.LastIndexOf(","));
             where = this.GetWhereClause(row);
