@@ -110,11 +110,14 @@ public class VelsatroTests
         Assert.False(cw.CompareComments(copy));
         Assert.False(cw.CompareComments(null));
 
-        var s = new _Space { Name = "A1" };
-        var other = new _Space { Name = "A1", ActiveStart = s.ActiveStart, Size = s.Size, Features = s.Features };
+        var s = new _Space { Name = "A1", Features = new[] { new _UnitFeature { Description = "Lit", Icon = new byte[] { 1 } } } };
+        var other = RoundTrip(s);
         var sw = new SpaceWrapper(s);
-        Assert.True(sw.CompareSpaces(other));
-        other.Size = new _Size();                         // reference fields compare by instance
+        Assert.True(sw.CompareSpaces(other));             // equal content in other Size, Features and Icon objects
+        other.Features[0].Icon[0] = 2;
+        Assert.False(sw.CompareSpaces(other));
+        other = RoundTrip(s);
+        other.Size.W = 10m;
         Assert.False(sw.CompareSpaces(other));
     }
 

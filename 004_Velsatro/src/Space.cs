@@ -111,8 +111,8 @@ namespace Velsatro
         {
             bool res = true; // Result of method
 
-            // Reference fields use Equals, so Size and Features match only when they are the same
-            // instance. ActiveStart also differs unless it was copied.
+            // Size and Features are compared by content. ActiveStart, in the space and in its
+            // size, differs unless it was copied.
             foreach (FieldInfo field in _core.GetType().GetFields())
             {
                 // A null value in both objects counts as equal. A null on only one side counts as
@@ -127,7 +127,7 @@ namespace Velsatro
                         break;
                     }
                 }
-                else if (false == field.GetValue(unit).Equals(field.GetValue(_core)))
+                else if (false == SameContent(field.GetValue(unit), field.GetValue(_core)))
                 {
                     res = false;
                     break;
@@ -135,6 +135,32 @@ namespace Velsatro
             } // foreach field in the class
             return res;
         } // CompareSpaces()
+
+        // Values compare with Equals; arrays by their items and other records by their public fields.
+        private static bool SameContent(object a, object b)
+        {
+            if (null == a || null == b)
+                return null == a && null == b;
+            if (a is string || a.GetType().IsValueType)
+                return a.Equals(b);
+            if (a.GetType() != b.GetType())
+                return false;
+            Array items = a as Array;
+            if (null != items)
+            {
+                Array others = (Array)b;
+                if (items.Length != others.Length)
+                    return false;
+                for (int i = 0; i < items.Length; i++)
+                    if (false == SameContent(items.GetValue(i), others.GetValue(i)))
+                        return false;
+                return true;
+            }
+            foreach (FieldInfo field in a.GetType().GetFields())
+                if (false == SameContent(field.GetValue(a), field.GetValue(b)))
+                    return false;
+            return true;
+        } // SameContent()
 
         public override bool IsEmpty()
         {
