@@ -236,6 +236,8 @@ public class FirstAmericanTests
         Assert.Equal("https://ehp.hostedpayments.example/?&a=1234&c1=proc&c2=center&c3=" + gateway + "&k=YOUR_HOSTED_PAGE_KEY&o=77&r=https%3a%2f%2fshop.example%2fdone&t=a",
             v.GetHostedUrl(true, 12.34m, 77, "https://shop.example/done", false));
         Assert.Equal("", v.GetHostedUrl(false, 12.34m, 0, null, false));
+        Assert.Contains("&a=1000&", v.GetHostedUrl(true, 10m, 77, "https://shop.example/done", false));
+        Assert.Contains("&a=1050&", v.GetHostedUrl(true, 10.5m, 77, "https://shop.example/done", false));
 
         FirstAmerican p = New(gateway);
         p.QueryString = "?Order=77&Status=Approved&Details=Approved&Token=" + Uri.EscapeDataString(v.PayerIdentifier) + "&Approval=123456";
@@ -251,5 +253,11 @@ public class FirstAmericanTests
         p.ProcessResponse();
         Assert.Equal(ResponseType.Declined, p.m_Response);
         Assert.Equal(78, p.OrderId);
+
+        // An empty value leaves the fields after it readable.
+        p.QueryString = "Order=79&Details=&Status=Approved&Approval=654321";
+        p.ProcessResponse();
+        Assert.Equal(ResponseType.Approved, p.m_Response);
+        Assert.Equal("654321", p.m_sApprovalCode);
     }
 }

@@ -1749,6 +1749,9 @@ namespace Velsatro.Financial.Processing
                                 {
                                     Approval = value;
                                 }
+                            }
+                            if (chr == '&')
+                            {
                                 key = value = string.Empty;
                             }
                             continue;
@@ -1786,7 +1789,7 @@ namespace Velsatro.Financial.Processing
             if (Amount > decimal.Zero)
             {
                 UrlHostedPage += "&a=";
-                foreach (char chr in Amount.ToString())
+                foreach (char chr in Amount.ToString("0.00"))
                 {
                     if (char.IsDigit(chr))
                     {
