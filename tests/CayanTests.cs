@@ -143,13 +143,15 @@ public class CayanTests
         c.SendLineItemDiscount(new Cayan.LineItem.Discount.Request.Required { ItemID = "3", TargetItemID = "1", Amount = 1.50m, Description = "First month", OrderTotal = 14.50m },
             new Cayan.LineItem.Discount.Request.Optional());
         Assert.Equal("Order 141: 3 items, total 14.50, tax 0.00", c.m_sResponseText);
+        // An update that names only the description keeps the item's amount.
+        c.SendLineItemUpdate(new Cayan.LineItem.Update.Request.Required { TargetItemID = "3", OrderTotal = 14.50m }, new Cayan.LineItem.Update.Request.Optional { Description = "First month off" });
 
         Customer("Card=4111111111111111&Exp=" + Exp);
         c.Amount = 14.50m;
         c.SendSaleRequest();
         Approved(c);
         Assert.Equal(1.50m, c.DiscountsList.Rows[0]["Amount"]);
-        Assert.Equal("First month", c.DiscountsList.Rows[0]["Description"]);
+        Assert.Equal("First month off", c.DiscountsList.Rows[0]["Description"]);
         // A second payment on the instance lists the discounts again.
         Customer("Card=4111111111111111&Exp=" + Exp);
         c.SendSaleRequest();

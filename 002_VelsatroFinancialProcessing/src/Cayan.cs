@@ -1947,7 +1947,7 @@ namespace Velsatro.Financial.Processing
                         }
                         else
                         {
-                            url += "&Amount=" + o.Amount.ToString(CultureInfo.InvariantCulture);
+                            url += "&Amount=" + o.Amount.Value.ToString(CultureInfo.InvariantCulture);
                         }
                     }
 
@@ -2008,7 +2008,7 @@ namespace Velsatro.Financial.Processing
                         }
                         else
                         {
-                            url += "&TaxAmount=" + o.TaxAmount.ToString(CultureInfo.InvariantCulture);
+                            url += "&TaxAmount=" + o.TaxAmount.Value.ToString(CultureInfo.InvariantCulture);
                         }
                     }
 
@@ -3740,7 +3740,7 @@ namespace Velsatro.Financial.Processing
                         /// <summary>
                         /// OPTIONAL.  Amount must be 1 to 9 characters in the format 00000.00
                         /// </summary>
-                        public decimal Amount { get; set; }
+                        public decimal? Amount { get; set; }
 
                         /// <summary>
                         /// OPTIONAL.  Category must be one of the following values: None; Ebt; Fuel
@@ -3755,12 +3755,12 @@ namespace Velsatro.Financial.Processing
                         /// <summary>
                         /// OPTIONAL.  Quantity must be 1 to 3 characters in the format 000
                         /// </summary>
-                        public int Quantity { get; set; }
+                        public int? Quantity { get; set; }
 
                         /// <summary>
                         /// OPTIONAL.  TaxAmount must be 1 to 9 characters in the format 00000.0
                         /// </summary>
-                        public decimal TaxAmount { get; set; }
+                        public decimal? TaxAmount { get; set; }
 
                         /// <summary>
                         /// OPTIONAL.  Type must be one of the following values: Sku; Misc
