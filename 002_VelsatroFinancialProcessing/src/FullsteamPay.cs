@@ -262,11 +262,11 @@ namespace Velsatro.Financial.Processing
                             // response.TransactionId; the chained assignment gives both fields the
                             // same string.
                             this.TransId = (this.m_sApprovalCode = (this.TransId = response.TransactionId.ToString()));
-                            // These reads assume IssuerResponseDetails, AccountDetails and
-                            // EmvDetails are present on an approval; if one is null, the catch
-                            // turns the approved charge into an Error result.
-                            this.m_CvvResponse = this.GetCvvResponse(response.IssuerResponseDetails.CvvResponseCode);
-                            this.m_AvsResult = this.GetAvsResponse(response.IssuerResponseDetails.AvsResponseCode);
+                            // Without IssuerResponseDetails the AVS and CVV results are Error and
+                            // UnknownResponse, and without EmvDetails the EMV lines
+                            // are blank. AccountDetails is read as present.
+                            this.m_CvvResponse = this.GetCvvResponse(response.IssuerResponseDetails?.CvvResponseCode);
+                            this.m_AvsResult = this.GetAvsResponse(response.IssuerResponseDetails?.AvsResponseCode);
                             this.m_creditCard.FirstFour = response.AccountDetails.CardBin;
                             // Month and year are joined without padding or a separator, so month 3
                             // and year 2025 give "32025" and month 12 gives "122025".
@@ -279,11 +279,11 @@ namespace Velsatro.Financial.Processing
                             // Each approval appends to ReceiptInfo rather than replacing it, so
                             // reusing the same m_creditCard adds the EMV lines again.
                             this.m_creditCard.ReceiptInfo = this.m_creditCard.ReceiptInfo 
-                                + "Application Identifier: " + response.EmvDetails.EmvApplicationIdentifier + Environment.NewLine 
-                                + "Application Name" + response.EmvDetails.EmvApplicationName + Environment.NewLine
-                                + "Cryptogram Type" + response.EmvDetails.EmvCryptogramType + Environment.NewLine
-                                + "Cryptogram Value" + response.EmvDetails.EmvCryptogramValue + Environment.NewLine
-                                + "Verification Type" + response.EmvDetails.EmvVerificationType;
+                                + "Application Identifier: " + response.EmvDetails?.EmvApplicationIdentifier + Environment.NewLine 
+                                + "Application Name" + response.EmvDetails?.EmvApplicationName + Environment.NewLine
+                                + "Cryptogram Type" + response.EmvDetails?.EmvCryptogramType + Environment.NewLine
+                                + "Cryptogram Value" + response.EmvDetails?.EmvCryptogramValue + Environment.NewLine
+                                + "Verification Type" + response.EmvDetails?.EmvVerificationType;
                             this.Log("Approval code: " + this.m_sApprovalCode);  
                         }
                         else
@@ -361,8 +361,8 @@ namespace Velsatro.Financial.Processing
                             this.m_Response = ResponseType.Approved;
                             this.m_sResponseText = "Approved";
                             this.TransId = (this.m_sApprovalCode = (this.TransId = response.TransactionId.ToString()));
-                            this.m_CvvResponse = this.GetCvvResponse(response.IssuerResponseDetails.CvvResponseCode);
-                            this.m_AvsResult = this.GetAvsResponse(response.IssuerResponseDetails.AvsResponseCode);
+                            this.m_CvvResponse = this.GetCvvResponse(response.IssuerResponseDetails?.CvvResponseCode);
+                            this.m_AvsResult = this.GetAvsResponse(response.IssuerResponseDetails?.AvsResponseCode);
                             this.Log("Approval code: " + this.m_sApprovalCode);
                         }
                         else

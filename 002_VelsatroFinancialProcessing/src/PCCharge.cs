@@ -117,7 +117,9 @@ namespace Velsatro.Financial.Processing
                     }
                     catch (System.Exception)
                     {
-                        // we don't care about exceptions when deleting the inx
+                        // The request is still there for the engine to charge, so it is not
+                        // reported as canceled.
+                        m_sResponseText = "Input file not picked up by pccharge(inx) and could not be removed; it may still be charged.";
                     }
                 }
             }
