@@ -83,12 +83,16 @@ public class RenvitixTests
         Assert.Equal(ResponseCodes.ILLEGAL_TRANSACTION_REQUEST, Do<CreditCardResponse>(Card(CreditCardRequest.VOID, auth)).getResponseCode());
         Assert.Equal(ResponseCodes.INVALID_REQUEST_FIELD, Do<CreditCardResponse>(Card(CreditCardRequest.QUERY_PAYMENT, NewId())).getResponseCode());
 
-        // Under a culture that writes decimals with a comma, the total still goes out with a point.
+        // Under a culture that writes decimals with a comma, the total still goes out with a point,
+        // and a total given as text is read with a point.
         CultureInfo culture = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         try
         {
             Assert.Equal("12.50", Do<CreditCardResponse>(Card(CreditCardRequest.SALE, NewId(), 12.5)).getCapturedAmount());
+            CreditCardRequest typed = Card(CreditCardRequest.SALE, NewId(), 1);
+            typed.setChargeTotal("12.50");
+            Assert.Equal("12.50", Do<CreditCardResponse>(typed).getCapturedAmount());
         }
         finally
         {

@@ -398,11 +398,10 @@ namespace Renvitix
 			{
 				try
 				{
-					// Parsing uses the current culture's number format, so the same text can parse
-					// differently on machines with different regional settings. Only
+					// Parsing uses the invariant culture, so the decimal separator is a dot. Only
 					// FormatException becomes a TransactionProtocolException. Any other exception
 					// from Double.Parse propagates unchanged.
-					setChargeTotal(Double.Parse(chargeTotal));
+					setChargeTotal(Double.Parse(chargeTotal, CultureInfo.InvariantCulture));
 				}
 				catch (System.FormatException)
 				{

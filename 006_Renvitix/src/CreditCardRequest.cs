@@ -872,7 +872,7 @@ namespace Renvitix
 			{
 				// The string is parsed and then passed through the double overload, so the
 				// non-negative rule applies to both overloads.
-				setChargeTotal(Convert.ToDouble(chargeTotal));
+				setChargeTotal(Convert.ToDouble(chargeTotal, CultureInfo.InvariantCulture));
 			}
 			catch (Exception e)
 			{
@@ -1314,7 +1314,7 @@ namespace Renvitix
 			}
 			try
 			{
-				setShippingCharge(Convert.ToDouble(shippingCharge));
+				setShippingCharge(Convert.ToDouble(shippingCharge, CultureInfo.InvariantCulture));
 			}
 			catch (Exception)
 			{
@@ -1377,7 +1377,7 @@ namespace Renvitix
 			}
 			try
 			{
-				setTaxAmount(Convert.ToDouble(taxAmount));
+				setTaxAmount(Convert.ToDouble(taxAmount, CultureInfo.InvariantCulture));
 			}
 			catch (Exception)
 			{
@@ -1932,7 +1932,7 @@ namespace Renvitix
 			}
 			try
 			{
-				setStateTax(Convert.ToDouble(stateTax));
+				setStateTax(Convert.ToDouble(stateTax, CultureInfo.InvariantCulture));
 			}
 			catch (Exception)
 			{

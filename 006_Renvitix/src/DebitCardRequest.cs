@@ -776,7 +776,7 @@ namespace Renvitix
 				// non-negative rule applies to both. Any exception thrown inside this try is
 				// reported as the numeric-value error, including the one raised for a negative
 				// amount.
-				setChargeTotal(System.Convert.ToDouble(chargeTotal));
+				setChargeTotal(System.Convert.ToDouble(chargeTotal, CultureInfo.InvariantCulture));
 			}
 			catch (System.Exception e)
 			{
@@ -1138,7 +1138,7 @@ namespace Renvitix
 			{
 				// The double overload enforces the non-negative rule. Any failure inside this try
 				// surfaces as the numeric-value error.
-				setShippingCharge(System.Convert.ToDouble(shippingCharge));
+				setShippingCharge(System.Convert.ToDouble(shippingCharge, CultureInfo.InvariantCulture));
 			}
 			catch (System.Exception)
 			{
@@ -1194,7 +1194,7 @@ namespace Renvitix
 			
 			try
 			{
-				setTaxAmount(System.Convert.ToDouble(taxAmount));
+				setTaxAmount(System.Convert.ToDouble(taxAmount, CultureInfo.InvariantCulture));
 			}
 			catch (System.Exception)
 			{
@@ -1276,7 +1276,7 @@ namespace Renvitix
 			
 			try
 			{
-				setCashBackAmount(System.Convert.ToDouble(cashBackAmount));
+				setCashBackAmount(System.Convert.ToDouble(cashBackAmount, CultureInfo.InvariantCulture));
 			}
 			catch (System.Exception)
 			{

@@ -886,7 +886,7 @@ namespace Renvitix {
                     // This parses with Double.Parse and then routes through the double overload,
                     // so negatives are still rejected. Any failure, including the negative-value
                     // exception, is caught below and rethrown as a "numeric value" error.
-                    this.setChargeTotal(Double.Parse(chargeTotal));
+                    this.setChargeTotal(Double.Parse(chargeTotal, CultureInfo.InvariantCulture));
                 } catch (Exception e) {
                     // The inner exception's text is appended to the message, so a negative input
                     // such as "-5" yields a "must be a numeric value" message that contains the
@@ -1167,7 +1167,7 @@ namespace Renvitix {
                 this.shippingCharge = -1;
             } else {
                 try {
-                    this.setShippingCharge(Double.Parse(shippingCharge));
+                    this.setShippingCharge(Double.Parse(shippingCharge, CultureInfo.InvariantCulture));
                 } catch (Exception) {
                     // A negative parsed value lands here as well, so it is reported as non-numeric
                     // rather than negative.
@@ -1228,7 +1228,7 @@ namespace Renvitix {
                 this.taxAmount = -1;
             } else {
                 try {
-                    setTaxAmount(Double.Parse(taxAmount));
+                    setTaxAmount(Double.Parse(taxAmount, CultureInfo.InvariantCulture));
                 } catch (Exception) {
                     // The catch also covers the negative check in the double overload, so "-1" is
                     // reported as non-numeric.
@@ -1263,7 +1263,7 @@ namespace Renvitix {
                 this.tipAmount = -1;
             } else {
                 try {
-                    setTipAmount(Double.Parse(tipAmount));
+                    setTipAmount(Double.Parse(tipAmount, CultureInfo.InvariantCulture));
                 } catch (Exception) {
                     // Both parse failures and negative values surface with this one message.
                     throw new TransactionProtocolException("Invalid request field: tip amount must be a numeric value.",
@@ -1395,7 +1395,7 @@ namespace Renvitix {
                 this.userFeeAmount = -1;
             } else {
                 try {
-                    this.setUserFeeAmount(Double.Parse(userFeeAmount));
+                    this.setUserFeeAmount(Double.Parse(userFeeAmount, CultureInfo.InvariantCulture));
                 } catch (Exception) {
                     // Negative parsed values are also caught here and reported with this message.
                     throw new TransactionProtocolException("Invalid request field: user fee amount must be a numeric value.",
@@ -1430,7 +1430,7 @@ namespace Renvitix {
                 this.cashBackAmount = -1;
             } else {
                 try {
-                    this.setCashBackAmount(Double.Parse(cashBackAmount));
+                    this.setCashBackAmount(Double.Parse(cashBackAmount, CultureInfo.InvariantCulture));
                 } catch (Exception) {
                     // A negative parsed value is also reported through this message.
                     throw new TransactionProtocolException("Invalid request field: cash back amount must be a numeric value.",

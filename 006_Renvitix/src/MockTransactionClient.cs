@@ -732,7 +732,7 @@ namespace Renvitix
 					// A charge total that does not parse as a double ends processing silently. The
 					// response keeps its earlier fields, with no transaction_state or amounts
 					// added.
-					redeemAmount = Double.Parse(giftCardRequest.ChargeTotal);
+					redeemAmount = Double.Parse(giftCardRequest.ChargeTotal, System.Globalization.CultureInfo.InvariantCulture);
 				} catch (Exception) {
 					success = false;
 				}
@@ -853,7 +853,7 @@ namespace Renvitix
 				try {
 					// If parsing fails, the shared balance keeps its previous value and that value
 					// is reported with a FAILED state.
-					m_balance = Double.Parse(giftCardRequest.ChargeTotal);
+					m_balance = Double.Parse(giftCardRequest.ChargeTotal, System.Globalization.CultureInfo.InvariantCulture);
 				} catch (Exception) {
 					success = false;
 				}
@@ -914,7 +914,7 @@ namespace Renvitix
 			if (success) {
 				if (giftCardRequest.OrderId == "99") {
 					try {
-						tempCharge = Double.Parse(giftCardRequest.ChargeTotal);
+						tempCharge = Double.Parse(giftCardRequest.ChargeTotal, System.Globalization.CultureInfo.InvariantCulture);
 						// Amounts above 401 are declined with 100/11, so 401 itself passes. A
 						// non-numeric amount gives code 3.
 						if (tempCharge > 401) {

@@ -175,7 +175,7 @@ namespace Renvitix
 				this.chargeTotal = -1;
 			} else {
 				try{
-				setChargeTotal(Convert.ToDouble(chargeTotal));
+				setChargeTotal(Convert.ToDouble(chargeTotal, CultureInfo.InvariantCulture));
 				}catch ( Exception badval ) {
 					throw new TransactionProtocolException("Invalid request field: charge total must be a numeric value." + badval.ToString(), TransactionProtocolException.INVALID_REQUEST_FIELD);
 				}

@@ -273,9 +273,8 @@ namespace Renvitix
 			{
 				try
 				{
-					// Parsing uses the current culture, so "12,50" may be read differently under
-					// different locales.
-					setChargeTotal(System.Double.Parse(chargeTotal));
+					// Parsing uses the invariant culture, so the decimal separator is a dot.
+					setChargeTotal(System.Double.Parse(chargeTotal, System.Globalization.CultureInfo.InvariantCulture));
 				}
 				catch (System.Exception)
 				{
