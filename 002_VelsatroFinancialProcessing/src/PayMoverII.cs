@@ -988,9 +988,10 @@ namespace Velsatro.Financial.Processing
                 }
 
                 // condition where response returns, but does not void. 
-                // go back and void it.
+                // go back and void it. A deletion carries no order id, so it has no payment to
+                // query or void.
                 //
-                if (m_Response == ResponseType.Approved)
+                if (m_Response == ResponseType.Approved && req.getOrderId() != "")
                 {
                     req.setChargeType(Renvitix.CreditCardRequest.QUERY_PAYMENT);
                     Renvitix.CreditCardResponse queryRes =
